@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class bezwladnoscGlowy : MonoBehaviour {
+
+	void Start () {
+		this.rigidbody2D.inertia = 1.1f;
+	}
+
+}
