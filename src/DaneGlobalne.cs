@@ -196,6 +196,8 @@ public static class DaneGlobalne {
 		bool dzwiekWlaczonyGosc = czyDzwiekJestWlaczony();
 		
 		bool wykonanoPierwszySkokGosc = czyWykonanoPierwszySkok();
+		int ostatnioUzywanyPojazdGosc = dajOstatnioUzywanyPojazd();
+		int ostatnioGranySwiatGosc = dajOstatnioGranySwiat();
 		
 		userID = staryUserId;
 		
@@ -207,6 +209,8 @@ public static class DaneGlobalne {
 		PlayerPrefs.SetString(szyfrujKlucz("dzwiek"), szyfruj(""+dzwiekWlaczonyGosc));
 		
 		PlayerPrefs.SetString(szyfrujKlucz("wykonanoPierwszySkok"), szyfruj(""+wykonanoPierwszySkokGosc));
+		PlayerPrefs.SetString(szyfrujKlucz("ostatnioUzywanyPojazd"), szyfruj(""+ostatnioUzywanyPojazdGosc));
+		PlayerPrefs.SetString(szyfrujKlucz("ostatnioGranySwiat"), szyfruj(""+ostatnioGranySwiatGosc));
 		
 		
 		
@@ -756,7 +760,6 @@ public static class DaneGlobalne {
 	
 	
 	private static string szyfruj(string str, bool szyfrowanieKlucza = false) {
-		byte[] bajty = UTF8Encoding.UTF8.GetBytes(str);
 		DESCryptoServiceProvider desCryptoServiceProvider = new DESCryptoServiceProvider();
 		desCryptoServiceProvider.Key = dajKlucz();
         desCryptoServiceProvider.Mode = CipherMode.ECB;
@@ -768,6 +771,7 @@ public static class DaneGlobalne {
 		} else {
 			desCryptoServiceProvider.Padding = PaddingMode.PKCS7;
 		}
+		byte[] bajty = UTF8Encoding.UTF8.GetBytes(str);
 		
 		ICryptoTransform encryptor = desCryptoServiceProvider.CreateEncryptor();
 		Byte[] wynik = encryptor.TransformFinalBlock(bajty, 0, bajty.Length);

@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum TypSkoczni
-{
-	normalna = 0,
-	latajaca
-}
-
 public class LogikaSceny : MonoBehaviour
 {
 	public int nrSwiata = 1;
@@ -418,12 +412,12 @@ public class LogikaSceny : MonoBehaviour
 				//ustawianie rangi gracza na danych zawodach
 				if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody) {
 					guiMenager.conntestRank.text = miejsceWZawodach.ToString();
-				} else if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pierwszyCup) {
+				} else if (Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
 					guiMenager.conntestRank.text = miejsceWZawodach.ToString();
 					guiMenager.cupRank.text = miejsceWPucharze.ToString();
 				}
 				//ustawienie tekstu na przycisku next
-				if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.pierwszyCup) {
+				if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
 					if (!Zawody.czyZawodySaSkonczone) {
 						guiMenager.przyciskNextTekst.text = "Next Jump";
 					} else if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.czyPucharJestSkonczony) {
@@ -482,7 +476,7 @@ public class LogikaSceny : MonoBehaviour
 
 	void uzytoPrzyciskuNext(GameObject sender)
 	{
-		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.pierwszyCup) {
+		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
 			if (!Zawody.czyZawodySaSkonczone)
 				przygotujNowySkok();
 			else
@@ -572,7 +566,7 @@ public class LogikaSceny : MonoBehaviour
 		}
 		//rangi zawodow
 		wynikZaOdleglosc = uzyskanyWynikPunktowy - (int)rozpoznaneLadowanie;
-		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.pierwszyCup) {
+		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
 			for (int i = 0; i < 30; i++) {
 				if (Zawody.rankingZawodow[i] == Zawody.idOstatnioSkaczacegoGracza) {
 					if (i > 0) {
@@ -590,7 +584,7 @@ public class LogikaSceny : MonoBehaviour
 				}
 			}
 		}
-		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pierwszyCup) {
+		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
 			for (int i = 0; i < 30; i++) {
 				if (Zawody.rankingPucharowy[i] == Zawody.idOstatnioSkaczacegoGracza) {
 					if (i > 0) {

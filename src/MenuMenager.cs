@@ -258,7 +258,7 @@ public class MenuMenager : MonoBehaviour {
 			// For an unfinished style cup past its first hill, the popup sets wyswietlanyPopUp.
 			// The zaladujPanel call below then returns at once, and the move happens only in the
 			// confirmation callback.
-			if(Zawody.wybranyTypRozgrywki == TypRozgrywki.stylePuchar && !Zawody.czyPucharJestSkonczony && Zawody.numerObecnejSkoczni != Zawody.numerySkoczniPucharowych[0]) {
+			if(Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar && !Zawody.czyPucharJestSkonczony && Zawody.numerObecnejSkoczni != Zawody.numerySkoczniPucharowych[0]) {
 				wyswietlPopUpKomunikatu("Abandon the Hills Cup", "Are you sure? The progress will be lost..", "Leave cup", ( state => zamknietoPopUPWyjsciaZPucharu(state) ));	
 			}
 			zaladujPanel(TypPanelu.wyborSkoczni);
@@ -522,7 +522,7 @@ public class MenuMenager : MonoBehaviour {
 		wyswietlanyPopUp = true;
 	}
 
-	public void wyswietlPopUpKomunikatu(string naglowek, string tresc, string tekstZatwierdzenia, ClickDelegate delegatePopUp) {
+	public void wyswietlPopUpKomunikatu(string naglowek, string tresc, string tekstZatwierdzenia, ClickDelegate delegatePopUp = null) {
 		if(wyswietlanyPopUp) return;
 
 		UIPanel popUpMenager = panelWspolny.gameObject.GetComponent<UIPanel>();

@@ -47,5 +47,6 @@ public class PanelHelp : MonoBehaviour {
 
 	private void uzytoPrzyciskuBack(GameObject sender)
 	{
+		menuMenager.zaladujPoprzedniPanel();
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Soomla.Store;
 
 public class StartApp : MonoBehaviour {
 	public static bool zaladowane = false;
@@ -22,6 +23,10 @@ public class StartApp : MonoBehaviour {
 		ziemia3 = (Texture2D)Resources.Load("Tekstury Ziemi/01ziemia03", typeof(Texture2D));
 		ziemia4 = (Texture2D)Resources.Load("Tekstury Ziemi/01ziemia04", typeof(Texture2D));
 		
+		//sklep z pakietami monet gry; zakup na rynku dopisuje monety
+		SoomlaStore.Initialize(new WirtualnaEkonomiaStoreAssets());
+		StoreEvents.OnMarketPurchase += DaneGlobalne.zakupionoMonetyWSklepie;
+
 		StartCoroutine("czekajNaZaladowanie");
 
 		#if UNITY_WEBPLAYER

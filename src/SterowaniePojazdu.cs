@@ -95,6 +95,8 @@ public class SterowaniePojazdu : MonoBehaviour {
 		efektZlegoLadowania.renderer.sortingLayerName = "Efekty Skoku";
 		efektWyjsciaZProgu.renderer.sortingLayerName = "Efekty Skoku";
 
+		// Zapalenie silnika: scena odtwarza wiatr i dzwiek silnika
+		logikaSceny.odtworzSciezkeTla();
 	}
 	
 	// Update is called once per frame

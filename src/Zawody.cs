@@ -20,6 +20,7 @@ public enum TypLadowania{
 
 public enum TypPanelu{
 	glowny = 0,
+	brak = glowny,
 	wyborPojazdow = 1,
 	wyborTrybu = 2,
 	wyborSkoczni = 3,
