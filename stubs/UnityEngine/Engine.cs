@@ -216,7 +216,7 @@ namespace UnityEngine
 			{
 				bool saved = buildingPrefab;
 				buildingPrefab = false;
-				GameObject dst = new GameObject(src.name) { activeSelfValue = src.activeSelfValue, tag = src.tag };
+				GameObject dst = new GameObject(newParent == null && src == original ? src.name + "(Clone)" : src.name) { activeSelfValue = src.activeSelfValue, tag = src.tag };
 				buildingPrefab = saved;
 				map[src] = dst;
 				map[src.transform] = dst.transform;
