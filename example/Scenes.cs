@@ -133,6 +133,13 @@ static class Scenes
 		pg.przyciskFacebook = Button(main.gameObject, "przyciskFacebook");
 		pg.przyciskTwitter = Button(main.gameObject, "przyciskTwitter");
 		pg.przyciskZenlelix = Button(main.gameObject, "przyciskZenlelix");
+		// the bottom buttons that PanelGlowny hides at its start come in one after another
+		foreach (var (button, i) in new[] { pg.przyciskFacebook, pg.przyciskTwitter, pg.przyciskZenlelix }.Select((b, i) => (b, i)))
+		{
+			UIButtonTween tween = main.gameObject.AddComponent<UIButtonTween>();
+			tween.tweenTarget = button;
+			tween.delay = 0.2f + 0.1f * i;
+		}
 
 		// vehicle selection
 		UIPanel vehicles = Panel(root, "WyborPojazdow");

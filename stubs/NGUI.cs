@@ -183,3 +183,17 @@ public class Localization : MonoBehaviour
 	public string currentLanguage;
 	void Awake() { instance = this; }
 }
+
+/// <summary>Plays the tween of its target when enabled, after a delay; a disabled target is
+/// activated first (NGUI's "enable then play"). Only the activation is kept here.</summary>
+public class UIButtonTween : MonoBehaviour
+{
+	public GameObject tweenTarget;
+	public float delay;
+	void OnEnable() { StartCoroutine(Play()); }
+	System.Collections.IEnumerator Play()
+	{
+		yield return new WaitForSeconds(delay);
+		tweenTarget.SetActive(true);
+	}
+}
