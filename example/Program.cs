@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static int Main(string[] args)
 	{
@@ -28,17 +28,21 @@ static class Program
 		Engine.BuildScene(() => new GameObject("StartApp", typeof(StartApp)));
 
 		string line;
-		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
-		{
-			string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0 || w[0].StartsWith("#")) continue;
-			if (w[0] == "quit") break;
-			try { Run(w); }
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
-			{ Engine.Output("[error] bad command: " + line); }
-		}
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && Command(line)) { }
 		PlayerPrefs.Save();
 		return 0;
+	}
+
+	/// <summary>Runs one command line; false for quit.</summary>
+	public static bool Command(string line)
+	{
+		string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return true;
+		if (w[0] == "quit") return false;
+		try { Run(w); }
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		{ Engine.Output("[error] bad command: " + line); }
+		return true;
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-static class Scenes
+public static class Scenes
 {
 	static readonly string[] hillTypes = { "Normalna", "Duza", "Mamucia" };
 	static readonly int[] hillSizes = { 108, 145, 205, 107, 160, 220, 107, 177, 265, 107, 179, 270, 237, 308, 550, 85, 160, 216 };
