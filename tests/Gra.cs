@@ -35,6 +35,15 @@ public static class Gra
 	public const string NaSkocznie = "click PanelWspolny/przyciskNext; wait 1; click PanelWspolny/przyciskNext; wait 1; click PanelHelp/przyciskNext; wait 3";
 	public static string Skok(float odleglosc) { return $"key Space; land kolo1 {odleglosc} -40; land kolo2 {odleglosc + 1} -40; wait 6; key Space"; }
 
+	/// <summary>A prefs file whose guest earned 102 520 coins with a practice jump of 50 000 m on
+	/// the first hill (and so has made the first jump).</summary>
+	public static string PlikZMonetami()
+	{
+		string plik = NowyPlik();
+		Uruchom(Gosc + "; " + DoSkoczni("practiseButton") + "; " + NaSkocznie + "; " + Skok(50000), plik);
+		return plik;
+	}
+
 	/// <summary>The text of the label whose path ends with the given suffix, from the last show.</summary>
 	public static string Etykieta(string[] wyjscie, string koncowka)
 	{

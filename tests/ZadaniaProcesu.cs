@@ -62,3 +62,209 @@ public class ZadaniaProcesu
 		Assert.Single(a, "[quit]");
 	}
 }
+
+public class ZadaniaMenu
+{
+	[Fact]
+	public void J06_SharedBarTogglesCounterAndButtons()
+	{
+		string plik = NowyPlik();
+		string[] a = Uruchom(Gosc + "; click przyciskDzwiekWyl; click przyciskMuzykaWyl; click przyciskMuzykaWl; " + DoSkoczni("practiseButton") + "; " + NaSkocznie + "; " + Skok(100)
+			+ "; click przyciskVehicle; wait 2; show; click PanelWspolny/przyciskGetCoins; wait 1; show; click PanelWspolny/przyciskBack; wait 1; show", plik);
+		string[] poWylaczeniu = a.SkipWhile(l => l != "[log] zmiana Dzwieku").ToArray();
+		Assert.Equal(3, a.Count(l => l == "[sound] menu music"));
+		Assert.DoesNotContain(poWylaczeniu, l => l.StartsWith("[sound]") && l != "[sound] menu music");
+		Assert.Contains("UI Root (2D)/PanelWspolny/licznikMonet: Coins:   2 720", a);
+		Assert.Contains("UI Root (2D)/Sklep/naglowek: Get Coins", a);
+		Assert.Equal("Start", Etykieta(a, "PanelWspolny/przyciskNext/napis"));
+		string[] b = Uruchom(Gosc + "; click przyciskDzwiekWyl; click przyciskDzwiekWl", plik);
+		Assert.Contains("[error] click przyciskDzwiekWyl: no such object", b);
+		Assert.Contains("[log] zmiana Dzwieku", b);
+	}
+
+	[Fact]
+	public void J07_VehicleSelectionBrowseAndUnlock()
+	{
+		string[] a = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; click przelacznikWLewo; click przelacznikWPrawo; wait 0.5; show; click PanelWspolny/przyciskNext; "
+			+ "click przyciskUnlock; wait 0.5; show; click przyciskSubmit; wait 1; show");
+		Assert.Contains("[error] click przelacznikWLewo: collider disabled", a);
+		Assert.Contains("UI Root (2D)/WyborPojazdow/tekstKosztu: Monster Truck - Cost:  55 000 Coins", a);
+		Assert.Contains("[error] click PanelWspolny/przyciskNext: collider disabled", a);
+		Assert.Contains("UI Root (2D)/PanelWspolny/PopUpZakupy(Clone)/tresc: Vehicle cost:  55 000 coins\\nYou need  55 000 more coins", a);
+		Assert.Equal("Get Coins", Etykieta(a, "PopUpZakupy(Clone)/przyciskSubmit/napis"));
+		Assert.Equal("Cancel", Etykieta(a, "PopUpZakupy(Clone)/przyciskCancel/napis"));
+		Assert.Contains("UI Root (2D)/Sklep/naglowek: Get Coins", a);
+
+		string plik = PlikZMonetami();
+		string[] b = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; " + string.Concat(Enumerable.Repeat("click przelacznikWPrawo; ", 7)) + "wait 0.5; show; click przelacznikWLewo; wait 0.5; "
+			+ "click przelacznikWLewo; wait 0.5; click przelacznikWLewo; wait 0.5; click przelacznikWLewo; wait 0.5; click przelacznikWLewo; wait 0.5; click przyciskUnlock; wait 0.5; click przyciskSubmit; wait 1; show; click PanelWspolny/przyciskNext; wait 1", plik);
+		Assert.Contains("[error] click przelacznikWPrawo: collider disabled", b);
+		Assert.Contains("UI Root (2D)/WyborPojazdow/tekstKosztu: Farm Tractor - Cost:  600 000 Coins", b);
+		Assert.Contains("[sound] kupowanie", b);
+		Assert.Equal("Monster Truck", Etykieta(b, "WyborPojazdow/tekstKosztu"));
+		Assert.Equal("Coins:   47 520", Etykieta(b, "PanelWspolny/licznikMonet"));
+		string[] c = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; show", plik);
+		Assert.Equal("Monster Truck", Etykieta(c, "WyborPojazdow/tekstKosztu"));
+	}
+
+	[Fact]
+	public void J08_ModeSelectionAndNick()
+	{
+		string plik = NowyPlik();
+		string[] a = Uruchom(Gosc + "; " + DoSkoczni("hillsCupButton") + "; click skocznia1/zaznaczenie; click skocznia2/zaznaczenie; click PanelWspolny/przyciskNext; "
+			+ "click PanelWspolny/przyciskBack; wait 1; click oneHillButton; type nick Ala; type nick ; show; click PanelWspolny/przyciskNext; wait 1; click skocznia2/zaznaczenie; click PanelWspolny/przyciskNext; wait 1; show", plik);
+		Assert.Contains("[error] click PanelWspolny/przyciskNext: collider disabled", a);
+		Assert.Equal("World 1 - Large Hill\\nHill Record: 0m   Vehicle Record: 0m", Etykieta(a, "EkranPrzedZawodami/naglowek"));
+		string[] b = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; click PanelWspolny/przyciskNext; wait 1; show", plik);
+		Assert.Equal("Ala", Etykieta(b, "nickLabel"));
+	}
+
+	[Fact]
+	public void J09_HillSelectionRulesAndLockedHill()
+	{
+		string[] a = Uruchom(Gosc + "; " + DoSkoczni("oneHillButton") + "; show; click skocznia4/zaznaczenie; wait 0.5; show; click przyciskCancel; wait 0.5; "
+			+ "click skocznia1/zaznaczenie; click PanelWspolny/przyciskNext; click skocznia3/zaznaczenie; click PanelWspolny/przyciskNext; wait 1; show");
+		Assert.Equal("K: 515m HS: 550m", Etykieta(a, "skocznia15/dane"));
+		Assert.Equal("World 2 - Normal Hill", Etykieta(a, "PopUpZakupy(Clone)/naglowek"));
+		Assert.Equal("Hill cost:  30 000 coins\\nYou need  30 000 more coins", Etykieta(a, "PopUpZakupy(Clone)/tresc"));
+		Assert.Single(a, "[error] click PanelWspolny/przyciskNext: collider disabled");
+		Assert.Equal("World 1 - Flying Hill\\nHill Record: 0m   Vehicle Record: 0m", Etykieta(a, "EkranPrzedZawodami/naglowek"));
+	}
+
+	[Fact]
+	public void J10_PreContestUpgradesToMax()
+	{
+		string[] bez = Uruchom(Gosc + "; " + DoSkoczni("practiseButton") + "; click PanelWspolny/przyciskNext; wait 1; click cecha1/przyciskUP; wait 0.5; show; click przyciskSubmit; wait 1; show");
+		Assert.Equal("Upgrade cost:   400 coins\\nYou need   400 more coins", Etykieta(bez, "PopUpZakupy(Clone)/tresc"));
+		Assert.Contains("UI Root (2D)/Sklep/naglowek: Get Coins", bez);
+		string kup = "click cecha1/przyciskUP; wait 0.5; click przyciskSubmit; wait 0.5; ";
+		string[] a = Uruchom(Gosc + "; " + DoSkoczni("practiseButton") + "; click PanelWspolny/przyciskNext; wait 1; click cecha1/przyciskUP; wait 0.5; show; click przyciskSubmit; wait 0.5; show; "
+			+ string.Concat(Enumerable.Repeat(kup, 8)) + "show; click PanelWspolny/przyciskNext; wait 1", PlikZMonetami());
+		Assert.Equal("Wheel Drive", Etykieta(a, "PopUpZakupy(Clone)/naglowek"));
+		Assert.Contains("UI Root (2D)/EkranPrzedZawodami/cecha1/poziom: 2/10", a);
+		Assert.Contains("UI Root (2D)/PanelWspolny/licznikMonet: Coins:   102 120", a);
+		Assert.Equal("10/10", Etykieta(a, "cecha1/poziom"));
+		Assert.Equal("max", Etykieta(a, "cecha1/max"));
+		Assert.Equal("Coins:   35 220", Etykieta(a, "PanelWspolny/licznikMonet"));
+		Assert.DoesNotContain("click cecha1/przyciskUP: no such object", a.Take(a.Length - 4));
+		Assert.Equal(9, a.Count(l => l == "[sound] kupowanie"));
+		Assert.Contains("[scene] skoczniaNormalna1", a);
+		Assert.DoesNotContain(a, l => l.Contains("PanelHelp"));
+	}
+
+	[Fact]
+	public void J11_HelpPanelNextAndFirstJump()
+	{
+		string[] a = Uruchom(Gosc + "; click przyciskHelp; wait 1; show; click PanelHelp/przyciskNext; wait 1; show; " + DoSkoczni("practiseButton") + "; click PanelWspolny/przyciskNext; wait 1; "
+			+ "click PanelWspolny/przyciskNext; wait 1; show; click PanelHelp/przyciskNext; wait 2");
+		Assert.Equal("Single Player", Etykieta(a.TakeWhile(l => !l.Contains("wybrano Single")).ToArray(), "PanelGlowny/przyciskTrybuSingle/napis"));
+		Assert.Equal("Help", Etykieta(a, "PanelHelp/naglowek"));
+		Assert.Contains("[scene] skoczniaNormalna1", a);
+	}
+
+	[Fact]
+	public void J12_ShopListsPacksAndStoreAnswersUnpaid()
+	{
+		string[] a = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; click PanelWspolny/przyciskGetCoins; wait 1; show; click pakiet3/przyciskKup; click PanelWspolny/przyciskBack; wait 1; show");
+		Assert.Contains("[store] initialized, version 0", a);
+		Assert.Equal("80 000 000", Etykieta(a, "pakiet8/iloscMonet"));
+		Assert.Equal("7.99", Etykieta(a, "pakiet8/cena"));
+		Assert.Equal("200 000", Etykieta(a, "pakiet1/iloscMonet"));
+		Assert.Contains("[store] billing service started", a);
+		Assert.Contains("[store] buy CCJ_tier3_coins: not paid", a);
+		Assert.Contains("[store] billing service stopped", a);
+		Assert.Equal("Coins:    0", Etykieta(a, "PanelWspolny/licznikMonet"));
+		Assert.Equal("Vehicle", Etykieta(a, "WyborPojazdow/naglowek"));
+	}
+
+	[Fact]
+	public void Navigation_NextBackAndPopupsBlock()
+	{
+		string[] a = Uruchom(Gosc + "; click przyciskTrybuSingle; wait 1; click przelacznikWPrawo; click przyciskUnlock; wait 0.5; key Escape; wait 0.5; show; click przyciskCancel; wait 0.5; "
+			+ "click przelacznikWLewo; click PanelWspolny/przyciskNext; wait 1; click PanelWspolny/przyciskNext; wait 1; click PanelWspolny/przyciskNext; wait 1; show; "
+			+ "key Escape; wait 1; key Escape; wait 1; key Escape; wait 1; key Escape; wait 1; show");
+		Assert.Contains("UI Root (2D)/WyborPojazdow/naglowek: Vehicle", a.SkipWhile(l => !l.Contains("PopUpZakupy")).ToArray());
+		Assert.Contains("UI Root (2D)/EkranPrzedZawodami/cecha1/poziom: 1/10", a);
+		Assert.Equal("Single Player", Etykieta(a, "PanelGlowny/przyciskTrybuSingle/napis"));
+	}
+}
+
+public class ZadaniaSkoczni
+{
+	static readonly string Trening = Gosc + "; " + DoSkoczni("practiseButton") + "; " + NaSkocznie;
+
+	[Fact]
+	public void J14_JumpLandingScoreCoinsAndRecords()
+	{
+		string[] a = Uruchom(Trening + "; show; key Space; land kolo1 100 -40; land kolo2 101 -40; show; wait 3.8; show; wait 0.5; show; key Space; show; click przyciskVehicle; wait 2; show");
+		Assert.Contains("[sound] wiatr", a);
+		Assert.Contains("[sound] silnik start", a);
+		Assert.Contains("[sound] dopalacz", a);
+		Assert.Equal("Excellent Landing!", Etykieta(a, "panelSkok/ladowanie4"));
+		Assert.Equal("Wheel", Etykieta(a, "panelSkok/ladowanie2"));
+		Assert.Contains("UI Root (2D)/GUIMenager/panelSkok/kontynuacja: Press any key to continue...", a);
+		Assert.Equal("100m", Etykieta(a, "zestawienieLewe/dystans"));
+		Assert.Equal("200", Etykieta(a, "zestawienieLewe/dystansPunkty"));
+		Assert.Equal("220", Etykieta(a, "zestawienieLewe/suma"));
+		Assert.Equal("2720", Etykieta(a, "monety4/ilosc"));
+		Assert.Equal("Vehicle Record:", Etykieta(a, "monety3/opis"));
+		Assert.Equal("Jump again", Etykieta(a, "panelPodsumowanie/przyciskNext/napis"));
+		Assert.Equal("World 1 - Normal Hill\\nHill Record: 100m   Vehicle Record: 100m", Etykieta(a, "EkranPrzedZawodami/naglowek"));
+	}
+
+	[Fact]
+	public void J15_SummaryRanksAndExitAsksDuringContest()
+	{
+		string[] a = Uruchom(Gosc + "; " + DoSkoczni("oneHillButton") + "; " + NaSkocznie + "; " + Skok(90) + "; show; click przyciskRanks; wait 0.5; show; click przyciskJumpScore; wait 0.5; "
+			+ "click przyciskExit; wait 0.5; show; click przyciskCancel; wait 0.5; click przyciskNext; wait 1; show; " + Skok(90) + "; click przyciskExit; wait 2; show");
+		Assert.Contains("UI Root (2D)/GUIMenager/panelPodsumowanie/przyciskNext/napis: Next Jump", a);
+		Assert.Equal("30.", Etykieta(a, "wiersz30/miejsce"));
+		Assert.Contains(a, l => l.EndsWith("nick: Player") && l.Contains("listaRankingowa"));
+		Assert.Contains("UI Root (2D)/GUIMenager/PopUpKomunikat(Clone)/naglowek: Exit to menu", a);
+		Assert.Equal("0m / 0ft (Hill Record: 90m)", Etykieta(a, "panelSkok/miernikOdleglosci"));
+		Assert.Equal("Game Mode", Etykieta(a, "WyborTrybu/naglowek"));
+		Assert.True(a.ToList().LastIndexOf("[scene] Loading Scene") < a.ToList().LastIndexOf("[scene] NGUI Menu"));
+	}
+
+	[Fact]
+	public void J16_ContestAndCupPlacesPay()
+	{
+		string[] a = Uruchom(Gosc + "; " + DoSkoczni("oneHillButton") + "; " + NaSkocznie + "; " + Skok(5000) + "; click przyciskNext; wait 1; " + Skok(5000) + "; show");
+		Assert.Equal("1", Etykieta(a, "miejsceWZawodach/miejsce"));
+		Assert.Equal("Conntest Rank:", Etykieta(a, "monety2/opis"));
+		Assert.Equal("5000", Etykieta(a, "monety2/ilosc"));
+		Assert.Equal("Play again", Etykieta(a, "przyciskNext/napis"));
+
+		string skocznia = Skok(5000) + "; click przyciskNext; wait 2; " + Skok(5000) + "; show; ";
+		string[] c = Uruchom(Gosc + "; " + DoSkoczni("hillsCupButton") + "; " + NaSkocznie + "; " + skocznia + "click przyciskNext; wait 2; click PanelWspolny/przyciskNext; wait 3; "
+			+ skocznia + "click przyciskNext; wait 2; click PanelWspolny/przyciskNext; wait 3; " + skocznia + "click przyciskRanks; wait 0.5; click przyciskCupRanks; wait 0.5; show");
+		Assert.Equal("Next Hill", Etykieta(c.TakeWhile(l => !l.Contains("skoczniaDuza1")).ToArray(), "przyciskNext/napis"));
+		Assert.Contains("[scene] skoczniaMamucia1", c);
+		Assert.Equal("Cup Rank:", Etykieta(c, "monety3/opis"));
+		Assert.Equal("15000", Etykieta(c, "monety3/ilosc"));
+		Assert.Equal("1", Etykieta(c, "miejsceWPucharze/miejsce"));
+		Assert.Equal("Play again", Etykieta(c, "przyciskNext/napis"));
+		Assert.Equal("300", Etykieta(c, "wiersz1/metry2"));
+	}
+
+	[Fact]
+	public void J17_PauseStopsTimeResumeAndExit()
+	{
+		string[] a = Uruchom(Trening + "; key Space; land kolo1 100 -40; land kolo2 101 -40; key P; wait 0.5; show; wait 6; key Space; show; click przyciskCancel; wait 6; key Space; show; click przyciskNext; wait 1; click pausaButton; wait 0.5; click przyciskSubmit; wait 2; show");
+		Assert.Equal("Pause", Etykieta(a, "PopUpKomunikat(Clone)/naglowek"));
+		Assert.Equal("Resume", Etykieta(a, "PopUpKomunikat(Clone)/przyciskCancel/napis"));
+		Assert.True(a.ToList().IndexOf("[sound] podsumowanie") > a.ToList().FindLastIndex(l => l.EndsWith("naglowek: Pause")));
+		Assert.Equal("220", Etykieta(a, "zestawienieLewe/suma"));
+		Assert.Equal("Game Mode", Etykieta(a, "WyborTrybu/naglowek"));
+	}
+
+	[Fact]
+	public void J18_J19_LoadingScenePopupAndReturnKey()
+	{
+		string[] a = Uruchom(Gosc + "; key Escape; wait 0.5; show; key Return; wait 0.5");
+		Assert.Equal(new[] { "[scene] Loading Scene", "[scene] NGUI Menu", "[scene+] skoczniaMamucia1" }, a.Where(l => l.StartsWith("[scene")).ToArray());
+		Assert.Equal("Are you sure you want to quit Crazy Car Jumping?", Etykieta(a, "PopUpKomunikat(Clone)/tresc"));
+		Assert.Equal("Quit", Etykieta(a, "PopUpKomunikat(Clone)/przyciskSubmit/napis"));
+		Assert.Equal("[quit]", a.Last());
+	}
+}
