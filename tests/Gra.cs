@@ -65,6 +65,7 @@ public static class Gra
 		Application.LoadLevel("pusta");
 		Time.timeScale = 1;
 		Input.held.Clear();
+		Engine.QuitRequested = false;
 		Engine.Frame();
 		PlayerPrefs.Load(NowyPlik());
 		DaneGlobalne.inicjalizujUstawienia();
@@ -72,4 +73,16 @@ public static class Gra
 	}
 
 	public static void Klatki(float sekundy) { Program.Command("wait " + sekundy); }
+
+	/// <summary>A practice jump's hill, loaded as the menu's Start loads it, with its gameplay UI.</summary>
+	public static LogikaSceny Skocznia(string nazwa = "skoczniaNormalna1")
+	{
+		Zawody.wybranyTypRozgrywki = TypRozgrywki.trening;
+		Zawody.numerySkoczniPucharowych[0] = 1;
+		Application.LoadLevel(nazwa);
+		Klatki(0.5f);
+		return UnityEngine.Object.FindObjectOfType<LogikaSceny>();
+	}
+
+	public static UILabel Etykieta(string nazwa) { return GameObject.Find(nazwa).GetComponent<UILabel>(); }
 }
