@@ -273,7 +273,7 @@ public static class Zawody {
 					najlepszyWynik = j;
 			}
 			rankingZawodow[i] = najlepszyWynik;
-			kopiaWynikow[najlepszyWynik] = 0.0f;
+			kopiaWynikow[najlepszyWynik] = float.MinValue;
 		}
 
 		idObecnegoGracza = 0; //przywracanie id obecnego czlowieka skaczacego do domyslnej
