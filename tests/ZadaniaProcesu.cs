@@ -262,7 +262,7 @@ public class ZadaniaSkoczni
 	public void Landing_OrderOfWheelAndBodyContacts()
 	{
 		string dalej = "; wait 6; key Space; show; click przyciskNext; wait 1; ";
-		string[] a = Uruchom(Trening + "; key Space; land samochod 60 -30" + dalej + "land kolo1 70 -30; land samochod 71 -30" + dalej
+		string[] a = Uruchom(Trening + "; key Space; land samochod 60 -30; show" + dalej + "land kolo1 70 -30; land samochod 71 -30" + dalej
 			+ "land kolo2 80 -30; land kolo2 80 -30; land kolo1 81 -30" + dalej);
 		Assert.Equal(new[] { "Bad", "Good", "Excellent" }, a.Where(l => l.Contains("zestawienieLewe/ladowanie: ")).Select(l => l.Split(": ")[1]));
 		Assert.Equal(new[] { "100", "140", "180" }, a.Where(l => l.Contains("zestawienieLewe/suma: ")).Select(l => l.Split(": ")[1]));
