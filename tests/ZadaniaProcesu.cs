@@ -200,6 +200,7 @@ public class ZadaniaSkoczni
 		Assert.Contains("[sound] wiatr", a);
 		Assert.Contains("[sound] silnik start", a);
 		Assert.Contains("[sound] dopalacz", a);
+		Assert.Contains("[page] kongregate.stats.submit(Best Distance World 1 - Normal Hill, 100)", a);
 		Assert.Equal("Excellent Landing!", Etykieta(a, "panelSkok/ladowanie4"));
 		Assert.Equal("Wheel", Etykieta(a, "panelSkok/ladowanie2"));
 		Assert.Contains("UI Root (2D)/GUIMenager/panelSkok/kontynuacja: Press any key to continue...", a);

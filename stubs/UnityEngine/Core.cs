@@ -9,12 +9,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, realtimeSinceStartup, timeScale = 1f;
+		public static float time, deltaTime, timeScale = 1f;
 		public static float unscaledDeltaTime = 1f / 60f;
 		public static float fixedDeltaTime = 0.02f;
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, LeftArrow, RightArrow, UpArrow, DownArrow, P, A, D }
+	public enum KeyCode { None, Return, Escape, Space, LeftArrow, RightArrow, P }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
 
@@ -122,9 +122,8 @@ namespace UnityEngine
 	{
 		private static System.Random rng = new System.Random(1);
 		public static void InitState(int seed) { rng = new System.Random(seed); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(rng.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float value => (float)rng.NextDouble();
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

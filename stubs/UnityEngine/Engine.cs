@@ -62,7 +62,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += Time.unscaledDeltaTime;
 			Input.BeginFrame();
 			RunStarts();
 			fixedTime += Time.deltaTime;

@@ -37,15 +37,13 @@ namespace UnityEngine
 	{
 		public Material material;
 		public string sortingLayerName;
-		public bool enabled = true;
 	}
 	public class MeshRenderer : Renderer { }
 
 	public class ParticleSystem : Component
 	{
 		public bool enableEmission = true;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public class AnimationClip : Object { public float length; }
@@ -101,7 +99,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
 		public TransparencySortMode transparencySortMode;
 
