@@ -58,6 +58,12 @@ public static class Scenes
 		panel.gameObject.SetActive(active);
 		return panel;
 	}
+	/// <summary>The logo, its two captions and the top strip that the main and login panels lay out.</summary>
+	static (GameObject, GameObject, GameObject, GameObject) Logo(GameObject panel)
+	{
+		return (Child(panel, "logo", typeof(UITexture)), Child(panel, "logoNapis1", typeof(UITexture)),
+			Child(panel, "logoNapis2", typeof(UITexture)), Child(panel, "pasekGorny", typeof(UITiledSprite)));
+	}
 	static AudioClip Clip(string name, float length = 1f) { return new AudioClip { name = name, length = length }; }
 
 	static GameObject Popup(string name)
@@ -122,10 +128,7 @@ public static class Scenes
 		PanelGlowny pg = main.gameObject.AddComponent<PanelGlowny>();
 		pg.root = uiRoot;
 		pg.menuMenager = mm;
-		pg.logo = Child(main.gameObject, "logo", typeof(UITexture));
-		pg.logoNapis1 = Child(main.gameObject, "logoNapis1", typeof(UITexture));
-		pg.logoNapis2 = Child(main.gameObject, "logoNapis2", typeof(UITexture));
-		pg.pasekGorny = Child(main.gameObject, "pasekGorny", typeof(UITiledSprite));
+		(pg.logo, pg.logoNapis1, pg.logoNapis2, pg.pasekGorny) = Logo(main.gameObject);
 		pg.przyciskTrybuSingle = Button(main.gameObject, "przyciskTrybuSingle", "Single Player");
 		pg.przyciskTrybuMulti = Button(main.gameObject, "przyciskTrybuMulti", "Multiplayer");
 		pg.przyciskHelp = Button(main.gameObject, "przyciskHelp");
@@ -270,10 +273,7 @@ public static class Scenes
 		PanelKongregate pk = login.gameObject.AddComponent<PanelKongregate>();
 		pk.root = uiRoot;
 		pk.menuMenager = mm;
-		pk.logo = Child(login.gameObject, "logo", typeof(UITexture));
-		pk.logoNapis1 = Child(login.gameObject, "logoNapis1", typeof(UITexture));
-		pk.logoNapis2 = Child(login.gameObject, "logoNapis2", typeof(UITexture));
-		pk.pasekGorny = Child(login.gameObject, "pasekGorny", typeof(UITiledSprite));
+		(pk.logo, pk.logoNapis1, pk.logoNapis2, pk.pasekGorny) = Logo(login.gameObject);
 		pk.przyciskLogowania = Button(login.gameObject, "przyciskLogowania", "Log in");
 		pk.przyciskTrybuGoscinnego = Button(login.gameObject, "przyciskTrybuGoscinnego", "Play as Guest");
 	}
