@@ -52,7 +52,6 @@ public class UIButtonColor : MonoBehaviour
 	public Color defaultColor
 	{
 		get { if (!mStarted) { mStarted = true; Init(); } return mColor; }
-		set { mColor = value; }
 	}
 	void Start() { if (!mStarted) { mStarted = true; Init(); } }
 	protected void Init()

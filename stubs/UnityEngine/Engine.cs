@@ -25,13 +25,12 @@ namespace UnityEngine
 		internal static int frame;
 
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
-		public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
 
 		/// <summary>Makes a prefab: a template outside the scenes, with no lifecycle calls.</summary>
 		public static GameObject Prefab(string path, Action<GameObject> build)
 		{
 			buildingPrefab = true;
-			try { GameObject go = new GameObject(path); build(go); RegisterAsset(path, go); return go; }
+			try { GameObject go = new GameObject(path); build(go); assets[path] = go; return go; }
 			finally { buildingPrefab = false; }
 		}
 
