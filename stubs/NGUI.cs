@@ -4,7 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class UIRoot : MonoBehaviour { public int activeHeight = 720; }
+/// <summary>Keeps its object scaled to 2 / activeHeight, so that a UI camera of size 1 sees activeHeight pixels.</summary>
+public class UIRoot : MonoBehaviour
+{
+	public int activeHeight = 720;
+	void Update() { float size = 2f / activeHeight; transform.localScale = new Vector3(size, size, size); }
+}
 
 public class UIWidget : MonoBehaviour { public Color color = Color.white; }
 public class UILabel : UIWidget { public string text = ""; public int lineHeight; }
@@ -98,7 +103,8 @@ public class UIInput : MonoBehaviour
 
 public static class NGUITools
 {
-	public static float soundVolume = 1f;
+	/// <summary>Kept in the preferences under "Sound"; 1 until set.</summary>
+	public static float soundVolume { get { return PlayerPrefs.GetFloat("Sound", 1f); } set { PlayerPrefs.SetFloat("Sound", value); } }
 
 	/// <summary>Plays a clip through an AudioSource on the scene's listener, at volume × soundVolume.</summary>
 	public static AudioSource PlaySound(AudioClip clip, float volume = 1f, float pitch = 1f)

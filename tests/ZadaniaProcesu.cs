@@ -69,17 +69,19 @@ public class ZadaniaMenu
 	public void J06_SharedBarTogglesCounterAndButtons()
 	{
 		string plik = NowyPlik();
-		string[] a = Uruchom(Gosc + "; click przyciskDzwiekWyl; click przyciskMuzykaWyl; click przyciskMuzykaWl; " + DoSkoczni("practiseButton") + "; " + NaSkocznie + "; " + Skok(100)
+		string[] a = Uruchom(Gosc + "; click przyciskDzwiekWyl; click przyciskMuzykaWyl; click przyciskMuzykaWl; " + DoSkoczni("practiseButton") + "; " + NaSkocznie + "; " + Skok(50000)
 			+ "; click przyciskVehicle; wait 2; show; click PanelWspolny/przyciskGetCoins; wait 1; show; click PanelWspolny/przyciskBack; wait 1; show", plik);
 		string[] poWylaczeniu = a.SkipWhile(l => l != "[log] zmiana Dzwieku").ToArray();
 		Assert.Equal(3, a.Count(l => l == "[sound] menu music"));
 		Assert.DoesNotContain(poWylaczeniu, l => l.StartsWith("[sound]") && l != "[sound] menu music");
-		Assert.Contains("UI Root (2D)/PanelWspolny/licznikMonet: Coins:   2 720", a);
+		Assert.Contains("UI Root (2D)/PanelWspolny/licznikMonet: Coins:   102 520", a);
 		Assert.Contains("UI Root (2D)/Sklep/naglowek: Get Coins", a);
 		Assert.Equal("Start", Etykieta(a, "PanelWspolny/przyciskNext/napis"));
-		string[] b = Uruchom(Gosc + "; click przyciskDzwiekWyl; click przyciskDzwiekWl", plik);
+		string[] b = Uruchom(Gosc + "; " + DoSkoczni("practiseButton") + "; click skocznia4/zaznaczenie; wait 0.5; click przyciskSubmit; wait 1; click przyciskDzwiekWyl; click przyciskDzwiekWl; "
+			+ "wait 1; click skocznia5/zaznaczenie; wait 0.5; click przyciskSubmit; wait 1; show", plik);
 		Assert.Contains("[error] click przyciskDzwiekWyl: no such object", b);
-		Assert.Contains("[log] zmiana Dzwieku", b);
+		Assert.Equal(new[] { "[log] zmiana Dzwieku", "[sound] kupowanie" }, b.Where(l => l == "[log] zmiana Dzwieku" || l == "[sound] kupowanie"));
+		Assert.Equal("Coins:   32 520", Etykieta(b, "PanelWspolny/licznikMonet"));
 	}
 
 	[Fact]

@@ -126,24 +126,6 @@ public class ZadaniaWProcesie
 
 		Assert.Equal(UISprite.Type.Tiled, new GameObject("pasek", typeof(UITiledSprite)).GetComponent<UISprite>().type);
 
-		Camera zrodlo = new GameObject("kamera", typeof(Camera)).GetComponent<Camera>();
-		zrodlo.orthographic = true;
-		zrodlo.orthographicSize = 1;
-		zrodlo.transform.position = new Vector3(0, 0, -10);
-		Transform lewyGorny = new GameObject("lg").transform, prawyDolny = new GameObject("pd").transform;
-		lewyGorny.position = new Vector3(-0.5f, 0.5f);
-		prawyDolny.position = new Vector3(0.5f, -0.5f);
-		UIViewport okno = new GameObject("okno", typeof(UIViewport)).GetComponent<UIViewport>();
-		okno.sourceCamera = zrodlo;
-		okno.topLeft = lewyGorny;
-		okno.bottomRight = prawyDolny;
-		Engine.Frame();
-		Rect rect = okno.camera.rect;
-		Assert.Equal(0.5f - 0.25f * 720 / 1280f, rect.x, 4);
-		Assert.Equal(0.25f, rect.y, 4);
-		Assert.Equal(0.5f, rect.height, 4);
-		Assert.Equal(0.5f, okno.camera.orthographicSize, 4);
-
 		Localization lokalizacja = new GameObject("lokalizacja", typeof(Localization)).GetComponent<Localization>();
 		lokalizacja.languages = new[] { new TextAsset { name = "English" }, new TextAsset { name = "Polski" } };
 		lokalizacja.currentLanguage = "Polski";
@@ -154,6 +136,15 @@ public class ZadaniaWProcesie
 		Assert.Equal("Polski", popupList.selection);
 		popupList.selection = "English";
 		Assert.Equal("English", lokalizacja.currentLanguage);
+
+		// the vehicle preview camera under the UI Root, scaled as NGUI scales it
+		MenuMenager.panelDoZaladowania = TypPanelu.glowny;
+		Application.LoadLevel("NGUI Menu");
+		Klatki(1);
+		Program.Command("click przyciskTrybuSingle");
+		Camera kamera = GameObject.Find("kameraPojazdu").camera;
+		float[] wartosci = { kamera.rect.x, kamera.rect.y, kamera.rect.width, kamera.rect.height, kamera.orthographicSize };
+		Assert.All(new[] { 0.152f, 0.2688f, 0.6961f, 0.5625f, 0.5625f }.Zip(wartosci), p => Assert.Equal(p.First, p.Second, 0.0001f));
 	}
 
 	[Fact]

@@ -91,6 +91,8 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static string GetString(string key) { return values.TryGetValue(key, out string v) ? v : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
+		public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out string v) ? float.Parse(v) : defaultValue; }
+		public static void SetFloat(string key, float value) { values[key] = value.ToString(); }
 		public static void Save()
 		{
 			if (file != null) File.WriteAllLines(file, values.Select(kv => kv.Key + "\t" + kv.Value));
