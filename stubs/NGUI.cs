@@ -56,7 +56,7 @@ public class UIButtonColor : MonoBehaviour
 
 	public Color defaultColor
 	{
-		get { if (!mStarted) { mStarted = true; Init(); } return mColor; }
+		get { Start(); return mColor; }
 	}
 	void Start() { if (!mStarted) { mStarted = true; Init(); } }
 	protected void Init()
@@ -69,7 +69,7 @@ public class UIButtonColor : MonoBehaviour
 	public virtual void OnHover(bool isOver) { }
 	public virtual void OnPress(bool isPressed)
 	{
-		if (!mStarted) { mStarted = true; Init(); }
+		Start();
 		if (tweenTarget != null) TweenColor.Begin(tweenTarget, 0.05f, isPressed ? pressed : mColor);
 	}
 }

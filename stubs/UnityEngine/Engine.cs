@@ -186,20 +186,23 @@ namespace UnityEngine
 				if (o is GameObject go) DestroyNow(go);
 				else if (o is Component c && !c.destroyed)
 				{
-					if (c is Behaviour b && b.awoken) { if (b.enabledValue && c.gameObject.activeInHierarchy) Call(b, "OnDisable"); Call(b, "OnDestroy"); }
+					if (c is Behaviour b) Retire(b);
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
 				}
 			}
 		}
+		/// <summary>OnDisable while enabled and active, then OnDestroy, for a behaviour that woke.</summary>
+		private static void Retire(Behaviour b)
+		{
+			if (!b.awoken) return;
+			if (b.enabledValue && b.gameObject.activeInHierarchy) Call(b, "OnDisable");
+			Call(b, "OnDestroy");
+		}
 		private static void DestroyNow(GameObject go)
 		{
 			if (go.destroyed) return;
-			foreach (Behaviour b in BehavioursIn(go).Where(b => b.awoken))
-			{
-				if (b.enabledValue && b.gameObject.activeInHierarchy) Call(b, "OnDisable");
-				Call(b, "OnDestroy");
-			}
+			foreach (Behaviour b in BehavioursIn(go)) Retire(b);
 			foreach (GameObject g in Hierarchy(go).ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; objects.Remove(g); }
 			go.transform.parent = null;
 		}
