@@ -118,7 +118,7 @@ public static class Program
 		}
 		else
 		{
-			collision.contacts = new[] { new ContactPoint2D { point = part.position } };
+			collision.contacts = new ContactPoint2D[0]; // as the engine: no contact points once the bodies part
 			part.SendMessage("OnCollisionExit2D", collision, SendMessageOptions.DontRequireReceiver);
 		}
 	}

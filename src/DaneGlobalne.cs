@@ -258,9 +258,9 @@ public static class DaneGlobalne {
 			float skoczniaDuzaRekordGosc = dajRekord(i+1,TypSkoczni.duza);
 			float skoczniaMamuciaRekordGosc = dajRekord(i+1,TypSkoczni.mamucia);
 			
-			bool uzywanaWPucharzeSkoczniaNormalnaGosc = czySkoczniaJestOdblokowana(i+1,TypSkoczni.normalna);
-			bool uzywanaWPucharzeSkoczniaDuzaGosc = czySkoczniaJestOdblokowana(i+1,TypSkoczni.duza);
-			bool uzywanaWPucharzeSkoczniaMamuciaGosc = czySkoczniaJestOdblokowana(i+1, TypSkoczni.mamucia);
+			bool uzywanaWPucharzeSkoczniaNormalnaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+0];
+			bool uzywanaWPucharzeSkoczniaDuzaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+1];
+			bool uzywanaWPucharzeSkoczniaMamuciaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+2];
 			
 			int ostatnioUzywanaSkocznia = dajIDSkoczniOstatnioUzytejPojedynczo();
 			

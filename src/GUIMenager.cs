@@ -349,6 +349,7 @@ public class GUIMenager : MonoBehaviour
 	{
 		pausaButton.SetActive(false);
 		opisyLadowanie[idOpisu].gameObject.SetActive(true);
+		podkladkiLadowanie[idOpisu].gameObject.SetActive(true);
 
         opisyLadowanie[idOpisu].color = kolor;
         podkladkiLadowanie[idOpisu].color = kolor;
@@ -491,7 +492,7 @@ public class GUIMenager : MonoBehaviour
             }
             else
             {
-                nick = Zawody.nazwiskaCPU[idGracza - 1];
+                nick = Zawody.nazwiskaCPU[idGracza - Zawody.iloscGraczy];
             }
 
             if(wyswietlanieRankingowPucharowych)

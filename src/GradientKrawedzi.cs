@@ -38,6 +38,7 @@ public class GradientKrawedzi : MonoBehaviour
 		
 		//ustawienie kolorów na meshu aby to bylo widac
 		Material meshMaterial = new Material("Shader \"Vertex Color Only\"{Subshader{BindChannels{Bind \"vertex\", vertex Bind \"color\", color}Pass{}}}");
+		Destroy(renderer.material);
 		renderer.material = meshMaterial;
 	}
 }

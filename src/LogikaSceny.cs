@@ -250,6 +250,7 @@ public class LogikaSceny : MonoBehaviour
 			sledzenieKamery.target = null;
 			Vector3 kameraPos = kamera.transform.position;
 			kameraPos.Set(punktStartowy.position.x, punktStartowy.position.y, kamera.transform.position.z);
+			kamera.transform.position = kameraPos;
 			Destroy(pojazd);
 			pierwszySkok = true;
 		}
@@ -790,6 +791,7 @@ public class LogikaSceny : MonoBehaviour
 			}
 		} else
 		{
+			Time.timeScale = 1.0f;
 			MenuMenager.panelDoZaladowania = TypPanelu.wyborTrybu;
 			LoadingPanel.nazwaScenyDoWczytania = "NGUI Menu";
 			Application.LoadLevel("Loading Scene");

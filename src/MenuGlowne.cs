@@ -108,7 +108,7 @@ public class MenuGlowne : MonoBehaviour {
 	}
 
 	void OnGUI () {
-		GUI.skin.font = (Font)Resources.Load("BradBunR.ttf");
+		GUI.skin.font = (Font)Resources.Load("BradBunR");
 	
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 

@@ -457,6 +457,7 @@ public class MenuMenager : MonoBehaviour {
 	}
 
 	private IEnumerator fadeOut(UIPanel panel) {
+		if(panel.alpha <= 0.0f) yield break;
 		trwaAnimacjaFade = true;
 		while(panel.alpha > 0.0f) {
 			panel.alpha -= 0.25f;

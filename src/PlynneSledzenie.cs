@@ -24,6 +24,7 @@ public class PlynneSledzenie : MonoBehaviour {
 			velocity = Vector3.zero;
 			Vector3 point2 = transform.position;
 			point2.Set(0, 0, transform.position.z);
+			transform.position = point2;
 			return;
 		}
 

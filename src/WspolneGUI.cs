@@ -249,6 +249,14 @@ public class WspolneGUI : MonoBehaviour {
 		
 		string buttTooltip;
 		
+		// GUI.skin, the content colour and GUI.enabled are shared with the caller's later controls,
+		// so they are saved here and restored when no button was clicked.
+		Texture2D backupNormalStyle = GUI.skin.button.normal.background;
+		Texture2D backupHoverStyle = GUI.skin.button.hover.background;
+		Texture2D backupActiveStyle = GUI.skin.button.active.background;
+		Color backupKolor = GUI.contentColor;
+		bool backupWlaczone = GUI.enabled;
+		
 		GUI.skin.button.normal.background = obrazekBackOff;
 		GUI.skin.button.hover.background = obrazekBackOff;
 		GUI.skin.button.active.background = obrazekBackOn;
@@ -316,6 +324,11 @@ public class WspolneGUI : MonoBehaviour {
 		GUI.contentColor = schowanyKolor;
 		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
 		
+		GUI.skin.button.normal.background = backupNormalStyle;
+		GUI.skin.button.hover.background = backupHoverStyle;
+		GUI.skin.button.active.background = backupActiveStyle;
+		GUI.contentColor = backupKolor;
+		GUI.enabled = backupWlaczone;
 		return UzytyPrzycisk.zaden;
 	}
 	

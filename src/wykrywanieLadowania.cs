@@ -35,7 +35,7 @@ public class wykrywanieLadowania : MonoBehaviour {
 	void OnCollisionExit2D(Collision2D col)
 	{
 		int ilosc = col.contacts.Length;
-		bool czyZaliczonyDystans = false;
+		bool czyZaliczonyDystans = col.collider == koliderTerenu && transform.position.x > poczatekSkoczni.position.x;
 		for(int i = 0; i < ilosc; i++)
 		{
 			if(col.collider == koliderTerenu){

@@ -64,6 +64,7 @@ public static class Gra
 		Engine.RegisterScene("pusta", () => { });
 		Application.LoadLevel("pusta");
 		Time.timeScale = 1;
+		Zawody.iloscGraczy = 1;
 		Input.held.Clear();
 		Engine.QuitRequested = false;
 		Engine.Frame();

@@ -175,12 +175,25 @@ public class ZadaniaWProcesie
 		Vector3 widok = scena.kamera.WorldToViewportPoint(samochod.position);
 		Assert.Equal(scena.sledzenieKamery.srodekSledzeniaX, widok.x, 2);
 		Assert.Equal(scena.sledzenieKamery.srodekSledzeniaY, widok.y, 2);
+		Program.Command("land samochod " + (scena.rozmiarSkoczni.position.x + 20) + " -40");
+		Klatki(1);
+		Assert.Equal(0.4f, samochod.rigidbody2D.drag);
+		Program.Command("leave samochod");
+		Klatki(1);
+		Assert.Equal(0f, samochod.rigidbody2D.drag);
 	}
 
 	class PrzyciskiDolne : MonoBehaviour
 	{
 		public List<UzytyPrzycisk> uzyte = new List<UzytyPrzycisk>();
-		void OnGUI() { uzyte.Add(WspolneGUI.dajWspolneGUI().wyswietlPrzyciskiDolne(false)); }
+		public bool przywrocone;
+		void OnGUI()
+		{
+			Texture2D tlo = GUI.skin.button.normal.background;
+			Color kolor = GUI.contentColor;
+			uzyte.Add(WspolneGUI.dajWspolneGUI().wyswietlPrzyciskiDolne(false, false));
+			przywrocone = GUI.enabled && GUI.skin.button.normal.background == tlo && GUI.contentColor == kolor;
+		}
 	}
 
 	[Fact]
@@ -193,6 +206,7 @@ public class ZadaniaWProcesie
 		Assert.Contains("[scene+] skoczniaMamucia1", Linie);
 		Assert.Contains("Coins: 0", GUI.labels);
 		Assert.Contains("Single Player", GUI.labels);
+		Assert.True(dolne.przywrocone);
 		Program.Command("gui 638 637");
 		Engine.Frame();
 		Assert.Contains("[url] https://www.facebook.com/SampleStudio/", Linie);

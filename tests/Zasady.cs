@@ -133,6 +133,9 @@ public class Zasady
 		Object.FindObjectOfType<GUIMenager>().wyswietlRankingi();
 		Assert.Equal(new[] { "1.", "1.", "3.", "4." }, Enumerable.Range(1, 4).Select(n => GameObject.Find("wiersz" + n).GetComponentsInChildren<UILabel>()[0].text));
 		Assert.Equal("Virgil Harrison", GameObject.Find("wiersz2").GetComponentsInChildren<UILabel>()[1].text);
+		Zawody.iloscGraczy = 2;
+		Object.FindObjectOfType<GUIMenager>().wyswietlRankingi();
+		Assert.Equal("Virgil Harrison", GameObject.Find("wiersz3").GetComponentsInChildren<UILabel>()[1].text);
 	}
 
 	[Fact]
