@@ -258,9 +258,10 @@ public static class DaneGlobalne {
 			float skoczniaDuzaRekordGosc = dajRekord(i+1,TypSkoczni.duza);
 			float skoczniaMamuciaRekordGosc = dajRekord(i+1,TypSkoczni.mamucia);
 			
-			bool uzywanaWPucharzeSkoczniaNormalnaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+0];
-			bool uzywanaWPucharzeSkoczniaDuzaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+1];
-			bool uzywanaWPucharzeSkoczniaMamuciaGosc = dajOstatnieUzycieSkoczniWPucharze()[(i*iloscSkoczniWSwiecie)+2];
+			bool[] uzycieWPucharzeGosc = dajOstatnieUzycieSkoczniWPucharze();
+			bool uzywanaWPucharzeSkoczniaNormalnaGosc = uzycieWPucharzeGosc[(i*iloscSkoczniWSwiecie)+0];
+			bool uzywanaWPucharzeSkoczniaDuzaGosc = uzycieWPucharzeGosc[(i*iloscSkoczniWSwiecie)+1];
+			bool uzywanaWPucharzeSkoczniaMamuciaGosc = uzycieWPucharzeGosc[(i*iloscSkoczniWSwiecie)+2];
 			
 			int ostatnioUzywanaSkocznia = dajIDSkoczniOstatnioUzytejPojedynczo();
 			
