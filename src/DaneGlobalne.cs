@@ -354,9 +354,9 @@ public static class DaneGlobalne {
 	public static void zakupionoMonetyWSklepie(PurchasableVirtualItem pvi, string str1, string str2) {
 		List<VirtualCurrencyPack> virtualCurrencyPacks = StoreInfo.GetVirtualCurrencyPacks();
 		
-		foreach(VirtualCurrencyPack vcp_ in virtualCurrencyPacks) {
-			if(string.Equals(vcp_.ItemId, pvi.ItemId)) {
-				int iloscKupionychMonet = vcp_.CurrencyAmount;
+		foreach(VirtualCurrencyPack pakiet in virtualCurrencyPacks) {
+			if(string.Equals(pakiet.ItemId, pvi.ItemId)) {
+				int iloscKupionychMonet = pakiet.CurrencyAmount;
 				
 				long posiadanaKasa = dajIloscKasy();
 				posiadanaKasa = posiadanaKasa + iloscKupionychMonet;

@@ -85,7 +85,7 @@ public class EkranPrzedZawodami : MonoBehaviour
                 int aktualnyPoziomCechy = DaneGlobalne.dajPoziomCechyPojazdu(DaneGlobalne.numerWybranegoSamochodu,
                     this.upgradeowanaCecha);
                 // The price is looked up for the level one above the current one.
-                int kosztUkowania = DaneGlobalne.dajCeneUlepszenia(DaneGlobalne.numerWybranegoSamochodu, aktualnyPoziomCechy + 1,
+                int kosztUlepszenia = DaneGlobalne.dajCeneUlepszenia(DaneGlobalne.numerWybranegoSamochodu, aktualnyPoziomCechy + 1,
                     this.upgradeowanaCecha);
 
                 String CharackterName = string.Empty;
@@ -107,18 +107,18 @@ public class EkranPrzedZawodami : MonoBehaviour
                         break;
                 }
 
-                CharackterUpgrade += "Upgrade cost: " + kosztUkowania.ToString("# ### ##0") + " coins";
+                CharackterUpgrade += "Upgrade cost: " + kosztUlepszenia.ToString("# ### ##0") + " coins";
 
                 // Both branches open the same popup with the same callback; only the button text
                 // and an extra shortfall line differ.
-                if (kosztUkowania <= DaneGlobalne.dajIloscKasy())
+                if (kosztUlepszenia <= DaneGlobalne.dajIloscKasy())
                 {
                     this.menuMenager.wyswietlPopUpZakupow(CharackterName, CharackterUpgrade, "Buy",
                         this.zamknietoPopUP);
                 }
                 else
                 {
-                    CharackterUpgrade += "\nYou need " + (kosztUkowania - DaneGlobalne.dajIloscKasy()).ToString("# ### ##0") + " more coins";
+                    CharackterUpgrade += "\nYou need " + (kosztUlepszenia - DaneGlobalne.dajIloscKasy()).ToString("# ### ##0") + " more coins";
                     this.menuMenager.wyswietlPopUpZakupow(CharackterName, CharackterUpgrade, "Get Coins",
                         this.zamknietoPopUP);
                 }
@@ -140,12 +140,12 @@ public class EkranPrzedZawodami : MonoBehaviour
         // otherwise the non-cancel option opens the shop.
         int aktualnyPoziomCechy = DaneGlobalne.dajPoziomCechyPojazdu(DaneGlobalne.numerWybranegoSamochodu,
             this.upgradeowanaCecha);
-        int kosztUkowania = DaneGlobalne.dajCeneUlepszenia(DaneGlobalne.numerWybranegoSamochodu, aktualnyPoziomCechy + 1,
+        int kosztUlepszenia = DaneGlobalne.dajCeneUlepszenia(DaneGlobalne.numerWybranegoSamochodu, aktualnyPoziomCechy + 1,
             this.upgradeowanaCecha);
-        if (kosztUkowania <= DaneGlobalne.dajIloscKasy())
+        if (kosztUlepszenia <= DaneGlobalne.dajIloscKasy())
         {
             DaneGlobalne.zwiekszPoziomCechyPojazdu(DaneGlobalne.numerWybranegoSamochodu, this.upgradeowanaCecha);
-            DaneGlobalne.odejmijKase(kosztUkowania);
+            DaneGlobalne.odejmijKase(kosztUlepszenia);
             this.aktualizujWidok();
             NGUITools.PlaySound(this.menuMenager.kupowanieClip, 0.5f, 1.0f);
         }

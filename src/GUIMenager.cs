@@ -452,28 +452,28 @@ public class GUIMenager : MonoBehaviour
 			int miejsce = i + 1;	//zmienna przechowujaca miejsce - jako ze petla zaczyna sie od 0
             for(int n = i - 1; n >= 0; n--)
             {
-                int nDaszkaIdGracza;
-                float dIdGracza, dNIdGracza;
+                int idPoprzednika;
+                float wynikGracza, wynikPoprzednika;
 
                 //pobieranie ilosci uzyskanych punktow dla dwoch sąsiednich graczy/OP na rankingu
                 if(wyswietlanieRankingowPucharowych)
                 {
                     //jezeli wyswietlamy ranking pucharow
-                    nDaszkaIdGracza = Zawody.rankingPucharowy[n];
-                    dIdGracza = (float)Zawody.wynikiPucharowe[idGracza];
-                    dNIdGracza = (float)Zawody.wynikiPucharowe[nDaszkaIdGracza];	    
+                    idPoprzednika = Zawody.rankingPucharowy[n];
+                    wynikGracza = (float)Zawody.wynikiPucharowe[idGracza];
+                    wynikPoprzednika = (float)Zawody.wynikiPucharowe[idPoprzednika];	    
                 }
                 else
                 {
                     //jezeli wuswietlamy rankink zawodow
-                    nDaszkaIdGracza = Zawody.rankingZawodow[n];
-                    dIdGracza = Zawody.wynikiGraczy[idGracza, 0]
+                    idPoprzednika = Zawody.rankingZawodow[n];
+                    wynikGracza = Zawody.wynikiGraczy[idGracza, 0]
                         + Zawody.wynikiGraczy[idGracza, 1];
-                    dNIdGracza = Zawody.wynikiGraczy[nDaszkaIdGracza, 0]
-                        + Zawody.wynikiGraczy[nDaszkaIdGracza, 1];
+                    wynikPoprzednika = Zawody.wynikiGraczy[idPoprzednika, 0]
+                        + Zawody.wynikiGraczy[idPoprzednika, 1];
                 }
                     
-                if(dIdGracza == dNIdGracza)
+                if(wynikGracza == wynikPoprzednika)
                 {
                    //jezeli takie same wyswietl miejsce takie samo jak poprzednik
                    miejsce = n + 1;

@@ -337,8 +337,8 @@ public class LogikaSceny : MonoBehaviour
 		}
 		
 		//przesyłanie do czesci pojazówd niezbędnych referencji
-		wykrywanieLadowania[] cialo = pojazd.GetComponentsInChildren<wykrywanieLadowania>();
-		foreach (wykrywanieLadowania part in cialo)
+		wykrywanieLadowania[] czesci = pojazd.GetComponentsInChildren<wykrywanieLadowania>();
+		foreach (wykrywanieLadowania part in czesci)
 		{
 			part.koliderTerenu = koliderTerenu;
 			part.poczatekSkoczni = poczatekSkoczni;
@@ -573,8 +573,8 @@ public class LogikaSceny : MonoBehaviour
 					if (i > 0) {
 						for (int j = i-1; j >= 0; j--) {
 							float wynik = Zawody.wynikiGraczy[Zawody.rankingZawodow[i],0] + Zawody.wynikiGraczy[Zawody.rankingZawodow[i],1];
-							float meczroznik = Zawody.wynikiGraczy[Zawody.rankingZawodow[j],0] + Zawody.wynikiGraczy[Zawody.rankingZawodow[j],1];
-							if (wynik == meczroznik)
+							float wynikPoprzednika = Zawody.wynikiGraczy[Zawody.rankingZawodow[j],0] + Zawody.wynikiGraczy[Zawody.rankingZawodow[j],1];
+							if (wynik == wynikPoprzednika)
 								i = j;
 							else
 								break;
@@ -591,8 +591,8 @@ public class LogikaSceny : MonoBehaviour
 					if (i > 0) {
 						for (int j = i-1; j >= 0; j--) {
 							float wynik = Zawody.wynikiPucharowe[Zawody.rankingPucharowy[i]];
-							float meczroznik = Zawody.wynikiPucharowe[Zawody.rankingPucharowy[j]];
-							if (wynik == meczroznik)
+							float wynikPoprzednika = Zawody.wynikiPucharowe[Zawody.rankingPucharowy[j]];
+							if (wynik == wynikPoprzednika)
 								i = j;
 							else
 								break;
@@ -675,10 +675,10 @@ public class LogikaSceny : MonoBehaviour
 	public void ustawOsiagnietaOdleglosc(float odleglosc)
 	{
 		//skok wlasnie sie skonczyl
-		float rekordPotrzebna = DaneGlobalne.dajRekord(nrSwiata, typSkoczni);
-		if (odleglosc > rekordPotrzebna)
-			rekordPotrzebna = odleglosc;
-		string rekordSkoczniTekst = " (Hill Record: "+rekordPotrzebna+"m)";
+		float wyswietlanyRekord = DaneGlobalne.dajRekord(nrSwiata, typSkoczni);
+		if (odleglosc > wyswietlanyRekord)
+			wyswietlanyRekord = odleglosc;
+		string rekordSkoczniTekst = " (Hill Record: "+wyswietlanyRekord+"m)";
 		skokTrwa = false;
 		osiagnietaOdleglosc = odleglosc;
 		if (guiMenager != null) {

@@ -505,7 +505,7 @@ public class MenuMenager : MonoBehaviour {
 	public void wyswietlPopUpZakupow(string naglowek, string tresc, string tekstZatwierdzenia, ClickDelegate delegatePopUp) {
 		if(wyswietlanyPopUp) return;
 
-		UIPanel popUpMenager = panelWspolny.gameObject.GetComponent<UIPanel>();
+		UIPanel menuWspolne = panelWspolny.gameObject.GetComponent<UIPanel>();
 
 		UIPopup popUpScr = popUpZakupyPrefab.GetComponent<UIPopup>();
 		popUpScr.naglowekText = naglowek;
@@ -513,10 +513,10 @@ public class MenuMenager : MonoBehaviour {
 		popUpScr.submitText = tekstZatwierdzenia;
 
 		aktywacjaReagowaniaPanelu(false, aktualnyPanel);
-		aktywacjaReagowaniaPanelu(false, popUpMenager);
+		aktywacjaReagowaniaPanelu(false, menuWspolne);
 
-		GameObject popUpZakupow = NGUITools.AddChild(panelWspolny.gameObject, popUpZakupyPrefab);
-		popUpScr = popUpZakupow.GetComponent<UIPopup>();
+		GameObject egzemplarzPopup = NGUITools.AddChild(panelWspolny.gameObject, popUpZakupyPrefab);
+		popUpScr = egzemplarzPopup.GetComponent<UIPopup>();
 		popUpScr.SetClickDelegate( state => zamknietoPopUp(state) );
 		pierwotnyDelegatPopUp = delegatePopUp;
 
@@ -526,7 +526,7 @@ public class MenuMenager : MonoBehaviour {
 	public void wyswietlPopUpKomunikatu(string naglowek, string tresc, string tekstZatwierdzenia, ClickDelegate delegatePopUp = null) {
 		if(wyswietlanyPopUp) return;
 
-		UIPanel popUpMenager = panelWspolny.gameObject.GetComponent<UIPanel>();
+		UIPanel menuWspolne = panelWspolny.gameObject.GetComponent<UIPanel>();
 
 		UIPopup popUpScr = popUpKomunikatPrefab.GetComponent<UIPopup>();
 		popUpScr.naglowekText = naglowek;
@@ -535,10 +535,10 @@ public class MenuMenager : MonoBehaviour {
 		popUpScr.cancelText = "Cancel";
 
 		aktywacjaReagowaniaPanelu(false, aktualnyPanel);
-		aktywacjaReagowaniaPanelu(false, popUpMenager);
+		aktywacjaReagowaniaPanelu(false, menuWspolne);
 
-		GameObject popUpZakupow = NGUITools.AddChild(panelWspolny.gameObject, popUpKomunikatPrefab);
-		popUpScr = popUpZakupow.GetComponent<UIPopup>();
+		GameObject egzemplarzPopup = NGUITools.AddChild(panelWspolny.gameObject, popUpKomunikatPrefab);
+		popUpScr = egzemplarzPopup.GetComponent<UIPopup>();
 		popUpScr.SetClickDelegate( state => zamknietoPopUp(state) );
 		pierwotnyDelegatPopUp = delegatePopUp;
 
@@ -551,10 +551,10 @@ public class MenuMenager : MonoBehaviour {
 	/// can change panels or open another popup.
 	/// </summary>
 	private void zamknietoPopUp(UIPopupState stanPopUp) {
-		UIPanel popUpMenager = panelWspolny.gameObject.GetComponent<UIPanel>();
+		UIPanel menuWspolne = panelWspolny.gameObject.GetComponent<UIPanel>();
 		
 		aktywacjaReagowaniaPanelu(true, aktualnyPanel);
-		aktywacjaReagowaniaPanelu(true, popUpMenager);
+		aktywacjaReagowaniaPanelu(true, menuWspolne);
 		wyswietlanyPopUp = false;
 
 		if(pierwotnyDelegatPopUp != null) pierwotnyDelegatPopUp.Invoke(stanPopUp);

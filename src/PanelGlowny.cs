@@ -33,12 +33,11 @@ public class PanelGlowny : MonoBehaviour
 
 	void Start ()
 	{
-		// Here width is the root's active height and height is that times the aspect ratio, i.e.
-		// the virtual width; for example, 1280x720 with activeHeight 720 gives width 720 and
-		// height 1280.
+		// width is the virtual width: for example, 1280x720 with activeHeight 720 gives height 720
+		// and width 1280.
 		float ratio = (float)Screen.width / (float)Screen.height;
-		float width = root.activeHeight; 
-		float height = width * ratio;
+		float height = root.activeHeight; 
+		float width = height * ratio;
 
 		// force strip params
 		Vector3 logoScale = logo.transform.localScale;
@@ -46,24 +45,24 @@ public class PanelGlowny : MonoBehaviour
 		Vector3 pasekScale = pasekGorny.transform.localScale;
 		Vector3 pasekPos = pasekGorny.transform.localPosition;
 
-		pasekScale.y = height/9.6f;
-		pasekScale.x = height;
+		pasekScale.y = width/9.6f;
+		pasekScale.x = width;
 		// Wider screens get a taller logo and a different strip offset. At ratio 1.78 the first
 		// branch runs: logo height 288, strip height 1280/9.6 ≈ 133.3, offset 144 − 62.0 ≈ 82.0,
 		// and logo width 288·2.28 ≈ 656.6.
 		if (ratio > 1.428f) {
-			logoScale.y = width*0.4f;
+			logoScale.y = height*0.4f;
 			pasekPos.y = logoScale.y/2f - pasekScale.y/2.15f;
 		} else if (ratio > 1.325f) {
-			logoScale.y = width*0.35f;
+			logoScale.y = height*0.35f;
 			pasekPos.y = logoScale.y/2f - pasekScale.y/2.4f;
 		} else {
-			logoScale.y = width*0.31f;
+			logoScale.y = height*0.31f;
 			pasekPos.y = logoScale.y/2f - pasekScale.y/3f;
 		}
 		logoScale.x = logoScale.y*2.28f;
 		logoPos.x = 0;
-		logoPos.y = -(width*0.008125f);
+		logoPos.y = -(height*0.008125f);
 
 		// set
 		logo.transform.localScale = logoScale;
@@ -92,38 +91,38 @@ public class PanelGlowny : MonoBehaviour
 		pasekGorny.transform.localPosition = pasekPos;
 
 		// single/multi
-		float przyciskTrybuGametype = width/7.2f;
+		float wysokoscPrzyciskowGlownych = height/7.2f;
 		Vector3 przyciskPos = przyciskTrybuSingle.transform.localPosition;
 		// The single button sits just under the logo's bottom edge, and multi goes 1.125 button
 		// heights lower; in the example that is 360 − 5.85 − 288 − 15 ≈ 51.2, and multi ≈ −61.4.
-		przyciskPos.y = width/2f + logoPos.y - logoScale.y - przyciskTrybuGametype*0.15f;
+		przyciskPos.y = height/2f + logoPos.y - logoScale.y - wysokoscPrzyciskowGlownych*0.15f;
 		przyciskTrybuSingle.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskTrybuSingle).onClick += wybranoSingle;
-		przyciskPos.y -= przyciskTrybuGametype*1.125f;
+		przyciskPos.y -= wysokoscPrzyciskowGlownych*1.125f;
 		przyciskTrybuMulti.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskTrybuMulti).onClick += wybranoMulti;
 
 		// help...
-		float przyciskHGametype = przyciskTrybuGametype*0.93f;
-		float prShdist = height/6f;
+		float wielkoscPrzyciskuPomocyOdMenuGlownego = wysokoscPrzyciskowGlownych*0.93f;
+		float odstepPrzyciskow = width/6f;
 		// Slot spacing starts at a sixth of the virtual width and widens by 1.25 after the first
 		// slot, giving x ≈ −533, −267, 0, 267 and 533 at width 1280, a row symmetric about the
 		// centre, with y ≈ −270 near the bottom.
-		przyciskPos.x = prShdist/2f - height/2f;
-		przyciskPos.y = width*.06f - width/2f + przyciskHGametype/2f;
+		przyciskPos.x = odstepPrzyciskow/2f - width/2f;
+		przyciskPos.y = height*.06f - height/2f + wielkoscPrzyciskuPomocyOdMenuGlownego/2f;
 		przyciskHelp.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskHelp).onClick += wybranoHelp;
-		prShdist *= 1.25f;
-		przyciskPos.x += prShdist;
+		odstepPrzyciskow *= 1.25f;
+		przyciskPos.x += odstepPrzyciskow;
 		przyciskFair.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskFair).onClick += wybranoFair;
 		przyciskPos.x = 0;
 		przyciskFacebook.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskFacebook).onClick += wybranoFacebook;
-		przyciskPos.x += prShdist;
+		przyciskPos.x += odstepPrzyciskow;
 		przyciskTwitter.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskTwitter).onClick += wybranoTwitter;
-		przyciskPos.x += prShdist;
+		przyciskPos.x += odstepPrzyciskow;
 		przyciskZenlelix.transform.localPosition = przyciskPos;
 		UIEventListener.Get(przyciskZenlelix).onClick += wybranoZenlelix;
 

@@ -57,19 +57,19 @@ public class PanelWspolny : MonoBehaviour {
 		pasekDolny.transform.localScale = scale;
 
 		//ustawiamy przyciski dzwieku i muzyki
-		float aa = height*0.094f;
-		float poprawka = aa*0.2f;
+		float wielkoscPrzyciskowDzwieku = height*0.094f;
+		float poprawka = wielkoscPrzyciskowDzwieku*0.2f;
 		pos = przyciskMuzykaWyl.transform.localPosition;
 		pos.z = 0;
-		pos.x = width/2-poprawka-aa/2;
-		pos.y = height/2-poprawka/2-aa/2;
+		pos.x = width/2-poprawka-wielkoscPrzyciskowDzwieku/2;
+		pos.y = height/2-poprawka/2-wielkoscPrzyciskowDzwieku/2;
 		przyciskMuzykaWyl.transform.localPosition = pos;
 		UIEventListener.Get(przyciskMuzykaWyl).onClick += zmianaMuzyka;
 
 		przyciskMuzykaWl.transform.localPosition = pos;
 		UIEventListener.Get(przyciskMuzykaWl).onClick += zmianaMuzyka;
 
-		pos.x =  pos.x - poprawka - aa;
+		pos.x =  pos.x - poprawka - wielkoscPrzyciskowDzwieku;
 		przyciskDzwiekWyl.transform.localPosition = pos;
 		UIEventListener.Get(przyciskDzwiekWyl).onClick += zmianaDzwiek;
 

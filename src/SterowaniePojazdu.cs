@@ -366,10 +366,10 @@ public class SterowaniePojazdu : MonoBehaviour {
 		Vector2 sile = new Vector2(-wektorPredkosci.y, wektorPredkosci.x);
 
 		// Oblicz dlugosc calej krawedzi pojazdu
-		float iloczyn1 = dlugoscPojazdu * szerokoscPojazdu;
+		float dlugoscKrawedzi = dlugoscPojazdu * szerokoscPojazdu;
 
 		// Oblicz powierzchnie srodka pojazdu
-		float iloczyn2 = 	(Mathf.Sin(wspolczynnikSkosu) * dlugoscPojazdu + Mathf.Sin(Mathf.PI/2 - wspolczynnikSkosu)  * wysokoscPojazdu)	* szerokoscPojazdu;
+		float powierzchniaSrodka = 	(Mathf.Sin(wspolczynnikSkosu) * dlugoscPojazdu + Mathf.Sin(Mathf.PI/2 - wspolczynnikSkosu)  * wysokoscPojazdu)	* szerokoscPojazdu;
 		
 		// Oblicz wspolczynnik kwadratowego oporu (opor rozny wzdluz i wszerz)
 		float wspolczynnikOporu = maksymalnyWspolczynnikOporu - minimalnyWspolczynnikOporu;
@@ -386,11 +386,11 @@ public class SterowaniePojazdu : MonoBehaviour {
 			silaNosna = Mathf.Sin(wspolczynnikSkosu * 2 - 3 * Mathf.PI/180) * wspolczynnikEwentualnejModyfikacji;
 		}
 
-		sile = sile * iloczyn1;
+		sile = sile * dlugoscKrawedzi;
 		sile = sile * silaNosna;
 		sile = sile / 2;
 
-		wektorPredkosci = wektorPredkosci * iloczyn2;
+		wektorPredkosci = wektorPredkosci * powierzchniaSrodka;
 		wektorPredkosci = wektorPredkosci * wspolczynnikOporu;
 		wektorPredkosci = wektorPredkosci / 2;
 		wektorPredkosci = wektorPredkosci * -1;

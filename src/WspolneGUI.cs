@@ -261,7 +261,7 @@ public class WspolneGUI : MonoBehaviour {
 		GUI.skin.button.hover.background = obrazekBackOff;
 		GUI.skin.button.active.background = obrazekBackOn;
 
-		Color schowanyKolor = new Color (0.647058824f, 0.823529412f, 0.862745098f);
+		Color kolorTekstu = new Color (0.647058824f, 0.823529412f, 0.862745098f);
 		buttTooltip = "Back";
 		// The caption doubles as the tooltip, so GUI.tooltip shows which button is hovered, and
 		// that button's caption is lightened by 0.1 per channel.
@@ -269,11 +269,11 @@ public class WspolneGUI : MonoBehaviour {
 			return UzytyPrzycisk.back;
 		}
 		if (GUI.tooltip == buttTooltip && GUI.enabled) {
-			schowanyKolor.r += 0.1F;
-			schowanyKolor.g += 0.1F;
-			schowanyKolor.b += 0.1F;
+			kolorTekstu.r += 0.1F;
+			kolorTekstu.g += 0.1F;
+			kolorTekstu.b += 0.1F;
 		}
-		GUI.contentColor = schowanyKolor;
+		GUI.contentColor = kolorTekstu;
 		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x + (przyciskSzKw * 0.1F), przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
 		
 		przyciskiRect.x += Screen.width * 0.33f;
@@ -282,17 +282,17 @@ public class WspolneGUI : MonoBehaviour {
 		GUI.skin.button.hover.background = obrazekCoinsOff;
 		GUI.skin.button.active.background = obrazekCoinsOn;
 
-		schowanyKolor = new Color (0.988235294f, 0.854901961f, 0.392156863f);
+		kolorTekstu = new Color (0.988235294f, 0.854901961f, 0.392156863f);
 		buttTooltip = "Get Coins";
 		if (GUI.Button(przyciskiRect, new GUIContent(string.Empty, buttTooltip))) {
 			return UzytyPrzycisk.coins;
 		}
 		if (GUI.tooltip == buttTooltip && GUI.enabled) {
-			schowanyKolor.r += 0.1F;
-			schowanyKolor.g += 0.1F;
-			schowanyKolor.b += 0.1F;
+			kolorTekstu.r += 0.1F;
+			kolorTekstu.g += 0.1F;
+			kolorTekstu.b += 0.1F;
 		}
-		GUI.contentColor = schowanyKolor;
+		GUI.contentColor = kolorTekstu;
 		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
 		
 		przyciskiRect.x += Screen.width * 0.33f;
@@ -301,7 +301,7 @@ public class WspolneGUI : MonoBehaviour {
 		GUI.skin.button.hover.background = obrazekNextOff;
 		GUI.skin.button.active.background = obrazekNextOn;
 
-		schowanyKolor = new Color(0.988235294f, 0.854901961f, 0.392156863f);
+		kolorTekstu = new Color(0.988235294f, 0.854901961f, 0.392156863f);
 		if (start) {
 			buttTooltip = "Start";
 		}
@@ -317,11 +317,11 @@ public class WspolneGUI : MonoBehaviour {
 			return UzytyPrzycisk.next;
 		}
 		if (GUI.tooltip == buttTooltip && GUI.enabled) {
-			schowanyKolor.r += 0.1F;
-			schowanyKolor.g += 0.1F;
-			schowanyKolor.b += 0.1F;
+			kolorTekstu.r += 0.1F;
+			kolorTekstu.g += 0.1F;
+			kolorTekstu.b += 0.1F;
 		}
-		GUI.contentColor = schowanyKolor;
+		GUI.contentColor = kolorTekstu;
 		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
 		
 		GUI.skin.button.normal.background = backupNormalStyle;

@@ -105,19 +105,19 @@ public class WyborPojazdow : MonoBehaviour {
 	}
 	
 	private void aktualizujWyswietlanyPojazd(){
-		UIButton przyciskl = przelacznikWLewo.GetComponent<UIButton>();
-		UIButton przyciskp = przelacznikWPrawo.GetComponent<UIButton>();
+		UIButton przyciskWLewo = przelacznikWLewo.GetComponent<UIButton>();
+		UIButton przyciskWPrawo = przelacznikWPrawo.GetComponent<UIButton>();
 		
 		if(aktualnyPojazd == 1){
-			przyciskl.isEnabled = false;
+			przyciskWLewo.isEnabled = false;
 		} else {
-			przyciskl.isEnabled = true;
+			przyciskWLewo.isEnabled = true;
 		}
 		
 		if(aktualnyPojazd == 7){
-			przyciskp.isEnabled = false;
+			przyciskWPrawo.isEnabled = false;
 		} else {
-			przyciskp.isEnabled = true;
+			przyciskWPrawo.isEnabled = true;
 		}
 		
 		odblokowany = DaneGlobalne.czyPojazdJestOdblokowany(aktualnyPojazd);

@@ -179,8 +179,8 @@ public static class Zawody {
 		wynikiGraczy[idObecnegoGracza, idSerii] = Mathf.Round(wynikiGraczy[idObecnegoGracza, idSerii] * 10.0f) / 10.0f; 
 		wynikiGraczy[idObecnegoGracza, idSerii] += (int)tl;
 		
-		int tempId1 = idObecnegoGracza;
-		int tempId2 = idSerii;
+		int idGraczaSkoku = idObecnegoGracza;
+		int idSeriiSkoku = idSerii;
 		
 		//po to aby w trybie treningowy lotek nie nabijal 
 		//magicznych idOstatnionSkaczacegoGracza
@@ -195,7 +195,7 @@ public static class Zawody {
 
 		int eventValue = (int)(odleglosc);
 		Kongregate.SubmitStat("Best Distance World " + dajObecnySwiat() + " - " + eventTitle + " Hill" , eventValue);
-		return wynikiGraczy[tempId1, tempId2];
+		return wynikiGraczy[idGraczaSkoku, idSeriiSkoku];
 	}
 	
 	private static void skonczSerie()
