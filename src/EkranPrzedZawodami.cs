@@ -33,7 +33,7 @@ public class EkranPrzedZawodami : MonoBehaviour
     {
         // Layout width in UI units is the root's active height scaled by the aspect ratio, e.g.
         // 1920x1080 with activeHeight 720 gives a ratio of 1.78 and a wid of 1280.
-        float ratio = (float) Screen.width/(float) Screen.height;
+        float ratio = (float) Screen.width/Screen.height;
         float hei = root.activeHeight;
         float wid = hei*ratio;
 

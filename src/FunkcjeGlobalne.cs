@@ -23,7 +23,7 @@ public static class FunkcjeGlobalne
 		//rysowanie obramowania
 		for (int i = 0; i < 360; i += 30)
 		{
-			float radiany = ((float)i)*0.017453292f;
+			float radiany = i*Mathf.Deg2Rad;
 			skorygowanyObszarTesktu.x = obszarTesktu.x + (Mathf.Sin(radiany) * grubosc);
 			skorygowanyObszarTesktu.y = obszarTesktu.y + (Mathf.Cos(radiany) * grubosc);
 			

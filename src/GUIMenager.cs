@@ -226,7 +226,7 @@ public class GUIMenager : MonoBehaviour
         nowyRekordPojazduTekst.gameObject.SetActive(false);
         kontynuacjaTekst.gameObject.SetActive(false);
         //po ustawieniu wszystkich elementow GUI umieszczam referencje do tego obiektu w LogikeSceny
-        LogikaSceny logikaSceny = GameObject.Find("LogikaSceny").GetComponent<LogikaSceny>() as LogikaSceny;
+        LogikaSceny logikaSceny = GameObject.Find("LogikaSceny").GetComponent<LogikaSceny>();
         logikaSceny.ustawGUI(this);
 
         //reszta ustawien jest związana z rankingami
@@ -460,8 +460,8 @@ public class GUIMenager : MonoBehaviour
                 {
                     //jezeli wyswietlamy ranking pucharow
                     idPoprzednika = Zawody.rankingPucharowy[n];
-                    wynikGracza = (float)Zawody.wynikiPucharowe[idGracza];
-                    wynikPoprzednika = (float)Zawody.wynikiPucharowe[idPoprzednika];	    
+                    wynikGracza = Zawody.wynikiPucharowe[idGracza];
+                    wynikPoprzednika = Zawody.wynikiPucharowe[idPoprzednika];	    
                 }
                 else
                 {
@@ -541,7 +541,7 @@ public class GUIMenager : MonoBehaviour
 			return;
 		}
 		
-        UIPopup klasaPopUpKomunikatu = popUpKomunikatPrefab.GetComponent<UIPopup>() as UIPopup;
+        UIPopup klasaPopUpKomunikatu = popUpKomunikatPrefab.GetComponent<UIPopup>();
 
         klasaPopUpKomunikatu.naglowekText = naglowek;
         klasaPopUpKomunikatu.trescText = tresc;
@@ -554,14 +554,14 @@ public class GUIMenager : MonoBehaviour
         GameObject egzemplarzPopup = NGUITools.AddChild(this.gameObject, popUpKomunikatPrefab);
 
         //ponowne ustawienie zmiennej klasaPopUpKomunikatu - tj aktualnego egzemplarza
-        klasaPopUpKomunikatu = egzemplarzPopup.GetComponent<UIPopup>() as UIPopup;
+        klasaPopUpKomunikatu = egzemplarzPopup.GetComponent<UIPopup>();
         klasaPopUpKomunikatu.SetClickDelegate(zamknietoPopUp);
 		
 		//zmiana koloru tla okna PopUp podczas pauzowania
 		if(naglowek.Contains("Pause"))
 		{
 			Debug.Log("zmienianie koloru tla popuip");
-            UITexture tlo = egzemplarzPopup.GetComponentInChildren<UITexture>() as UITexture;
+            UITexture tlo = egzemplarzPopup.GetComponentInChildren<UITexture>();
             if (tlo != null)
 			{
                 tlo.color = new Color(1.0f, 1.0f, 1.0f, 0.9f);

@@ -133,12 +133,12 @@ public class MenuGlowne : MonoBehaviour {
 		float wysokoscNapisu;
 		float wysokoscPaskaTla = Screen.width / 9.6f;
 		
-		if((float)Screen.width / (float)Screen.height > 1.428f)
+		if((float)Screen.width / Screen.height > 1.428f)
 		{
 			wysokoscLoga = Screen.height*0.4f;
 			wysokoscNapisu = obszarLoga.height / 2f - wysokoscPaskaTla / 2.15f;
 		}
-		else if((float)Screen.width / (float)Screen.height > 1.325f)
+		else if((float)Screen.width / Screen.height > 1.325f)
 		{
 			wysokoscLoga = Screen.height*0.35f;
 			wysokoscNapisu = obszarLoga.height / 2f - wysokoscPaskaTla / 2.4f;

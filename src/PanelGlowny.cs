@@ -35,7 +35,7 @@ public class PanelGlowny : MonoBehaviour
 	{
 		// width is the virtual width: for example, 1280x720 with activeHeight 720 gives height 720
 		// and width 1280.
-		float ratio = (float)Screen.width / (float)Screen.height;
+		float ratio = (float)Screen.width / Screen.height;
 		float height = root.activeHeight; 
 		float width = height * ratio;
 

@@ -11,7 +11,7 @@ public class SklepZenlelix : MonoBehaviour {
 	void Start () {
 		idikiWSklepach = new string[odnosnikiSklepowe.Length];
 
-		float ratio = (float)Screen.width/(float)Screen.height;
+		float ratio = (float)Screen.width/Screen.height;
 		
 		float height = root.activeHeight;
 		float width = height * ratio;

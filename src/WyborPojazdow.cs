@@ -22,7 +22,7 @@ public class WyborPojazdow : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		float screenRatio = ((float)Screen.width)/((float)Screen.height);
+		float screenRatio = (float)Screen.width/Screen.height;
 		float activeHeight = root.activeHeight;
 		float activeWidth = activeHeight * screenRatio;
 		

@@ -31,7 +31,7 @@ public class WyborSkoczni : MonoBehaviour {
 		wypelnijPunktySkoczni();
 		utworzTabliceWybranychSkoczniJesliNieIstnieje();
 		
-		float screenRatio = ((float)Screen.width)/((float)Screen.height);
+		float screenRatio = (float)Screen.width/Screen.height;
 		float activeHeight = root.activeHeight;
 		float activeWidth = activeHeight * screenRatio;
 		

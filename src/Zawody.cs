@@ -129,7 +129,7 @@ public static class Zawody {
 		idObecnegoGracza = 0;
 		
 		
-		GameObject gm = GameObject.Find("Menu Menager") as GameObject;
+		GameObject gm = GameObject.Find("Menu Menager");
 		if(gm == null)
 		{
 			MenuMenager.panelDoZaladowania = TypPanelu.upgradePojazdu;
@@ -193,7 +193,7 @@ public static class Zawody {
 		}
 		
 
-		int eventValue = (int)(odleglosc);
+		int eventValue = (int)odleglosc;
 		Kongregate.SubmitStat("Best Distance World " + dajObecnySwiat() + " - " + eventTitle + " Hill" , eventValue);
 		return wynikiGraczy[idGraczaSkoku, idSeriiSkoku];
 	}
