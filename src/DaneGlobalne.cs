@@ -105,7 +105,7 @@ public static class DaneGlobalne {
 			
 			PlayerPrefs.SetString(szyfrujKlucz("wykonanoPierwszySkok"), szyfruj("false"));
 			
-			for(int i =0; i<7	; i++){
+			for(int i =0; i<iloscPojazdow; i++){
 				PlayerPrefs.SetString(szyfrujKlucz("pojazdOdblokowany"+(i+1)), szyfruj("false"));
 				PlayerPrefs.SetString(szyfrujKlucz("poziomNapedu"+(i+1)), szyfruj("1"));
 				PlayerPrefs.SetString(szyfrujKlucz("poziomDopalacza"+(i+1)), szyfruj("1"));
@@ -113,7 +113,7 @@ public static class DaneGlobalne {
 				PlayerPrefs.SetString(szyfrujKlucz("poziomModyfikatoraSilyNosnej"+(i+1)), szyfruj("1"));
 				
 				
-				for(int j = 0; j<6; j++){
+				for(int j = 0; j<iloscSwiatow; j++){
 					PlayerPrefs.SetString(szyfrujKlucz("pojazd"+(i+1)+"skoczniaNormalnaRekord"+(j+1)), szyfruj("0"));
 					PlayerPrefs.SetString(szyfrujKlucz("pojazd"+(i+1)+"skoczniaDuzaRekord"+(j+1)), szyfruj("0"));
 					PlayerPrefs.SetString(szyfrujKlucz("pojazd"+(i+1)+"skoczniaMamuciaRekord"+(j+1)), szyfruj("0"));
@@ -122,7 +122,7 @@ public static class DaneGlobalne {
 			
 			PlayerPrefs.SetString(szyfrujKlucz("pojazdOdblokowany1"), szyfruj("true"));
 			
-			for(int i =0; i<6; i++){
+			for(int i =0; i<iloscSwiatow; i++){
 				PlayerPrefs.SetString(szyfrujKlucz("skoczniaNormalna"+(i+1)), szyfruj("false"));
 				PlayerPrefs.SetString(szyfrujKlucz("skoczniaDuza"+(i+1)), szyfruj("false"));
 				PlayerPrefs.SetString(szyfrujKlucz("skoczniaMamucia"+(i+1)), szyfruj("false"));
@@ -214,7 +214,7 @@ public static class DaneGlobalne {
 		
 		
 		
-		for(int i =0; i<7	; i++){
+		for(int i =0; i<iloscPojazdow; i++){
 			userID = IDWTrybieGoscinnym;
 			
 			bool odblokowanyPrzedstawionyPojazdGosc = czyPojazdJestOdblokowany(i+1);
@@ -232,7 +232,7 @@ public static class DaneGlobalne {
 			PlayerPrefs.SetString(szyfrujKlucz("poziomModyfikatoraSilyNosnej"+(i+1)), szyfruj(""+poziomModyfikatoraSilyNosnej));
 			
 			
-			for(int j = 0; j<6; j++){
+			for(int j = 0; j<iloscSwiatow; j++){
 				userID = IDWTrybieGoscinnym;
 				
 				float skoczniaNormalnaRekord = dajRekordPojazdu(i+1,j+1,TypSkoczni.normalna);
@@ -247,7 +247,7 @@ public static class DaneGlobalne {
 			}
 		}
 		
-		for(int i =0; i<6; i++){
+		for(int i =0; i<iloscSwiatow; i++){
 			userID = IDWTrybieGoscinnym;
 			
 			bool skoczniaNormalnaGosc = czySkoczniaJestOdblokowana(i+1,TypSkoczni.normalna);

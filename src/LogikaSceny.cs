@@ -568,7 +568,7 @@ public class LogikaSceny : MonoBehaviour
 		//rangi zawodow
 		wynikZaOdleglosc = uzyskanyWynikPunktowy - (int)rozpoznaneLadowanie;
 		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.pojedyczneZawody || Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < Zawody.iloscGraczyWZawodach; i++) {
 				if (Zawody.rankingZawodow[i] == Zawody.idOstatnioSkaczacegoGracza) {
 					if (i > 0) {
 						for (int j = i-1; j >= 0; j--) {
@@ -586,7 +586,7 @@ public class LogikaSceny : MonoBehaviour
 			}
 		}
 		if (Zawody.wybranyTypRozgrywki == TypRozgrywki.puchar) {
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < Zawody.iloscGraczyWZawodach; i++) {
 				if (Zawody.rankingPucharowy[i] == Zawody.idOstatnioSkaczacegoGracza) {
 					if (i > 0) {
 						for (int j = i-1; j >= 0; j--) {

@@ -121,7 +121,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 				kat = samochod.transform.eulerAngles.z;
 				
 				// Zmiana k¹ta na wektor jednostkowy
-				angle = kat * (Mathf.PI/180);
+				angle = kat * Mathf.Deg2Rad;
 				wektorJazdy = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle));
 				
 				// Wyliczenie aktualnie wykonywanego ruchu
@@ -323,7 +323,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 
 		/* Wydluzanie skoku za pomoca dopalacza */
 		float kat = samochod.transform.eulerAngles.z;
-		float angle = kat * (Mathf.PI/180);
+		float angle = kat * Mathf.Deg2Rad;
 		Vector2 wektorPtaszka = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle));
 		if(pozostalyCzasDopalacza > 0) {
 			wektorPtaszka = wektorPtaszka * silaDopalacza;
@@ -345,7 +345,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 		if(czyPunktJestPoPrawej(Vector3.zero, wektorPredkosci, wektorPtaszka)) {
 			roznica = -roznica;
 		}
-		wspolczynnikSkosu = roznica * (Mathf.PI/180);
+		wspolczynnikSkosu = roznica * Mathf.Deg2Rad;
 
 		int x, y;
 		if(wektorPredkosci.x < 0) {

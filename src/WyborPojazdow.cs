@@ -114,7 +114,7 @@ public class WyborPojazdow : MonoBehaviour {
 			przyciskWLewo.isEnabled = true;
 		}
 		
-		if(aktualnyPojazd == 7){
+		if(aktualnyPojazd == DaneGlobalne.iloscPojazdow){
 			przyciskWPrawo.isEnabled = false;
 		} else {
 			przyciskWPrawo.isEnabled = true;

@@ -22,7 +22,7 @@ public class WyborSkoczni : MonoBehaviour {
 	private bool[] wybraneSkocznie;
 	private int iloscWybranychSkoczni;
 	private int idKliknietejSkoczni;
-	private int iloscSkoczni = 18;
+	private int iloscSkoczni = DaneGlobalne.iloscSkoczni;
 	private int[] punktyK;
 	private int[] punktyHS;
 	
@@ -89,7 +89,7 @@ public class WyborSkoczni : MonoBehaviour {
 		//wyrownanie wielkosci flag dla roznych proporcji ekranu
 		if(screenRatio < 1.3f){
 			Vector3 skala = new Vector3(0.9f,0.9f,0.9f);
-			for(int i=0; i<6; i++){
+			for(int i=0; i<DaneGlobalne.iloscSwiatow; i++){
 				swiaty[i].transform.localScale = skala;
 			}
 		}
@@ -100,8 +100,8 @@ public class WyborSkoczni : MonoBehaviour {
 		iloscWybranychSkoczni = 0;
 		
 		for(int i=0; i<iloscSkoczni; i++){
-			int nrSwiata = (i/3) + 1;
-			TypSkoczni typSkoczni = (TypSkoczni)(i%3);
+			int nrSwiata = (i/DaneGlobalne.iloscSkoczniWSwiecie) + 1;
+			TypSkoczni typSkoczni = (TypSkoczni)(i%DaneGlobalne.iloscSkoczniWSwiecie);
 			
 			bool skoczniaJestOdblokowana = DaneGlobalne.czySkoczniaJestOdblokowana(nrSwiata, typSkoczni);
 			zaznaczeniaSkoczni[i].enabled = skoczniaJestOdblokowana;
@@ -231,8 +231,8 @@ public class WyborSkoczni : MonoBehaviour {
 			return;
 		}
 		
-		nrSwiata = (idSkoczni/3) + 1;
-		typSkoczni = (TypSkoczni)(idSkoczni%3);
+		nrSwiata = (idSkoczni/DaneGlobalne.iloscSkoczniWSwiecie) + 1;
+		typSkoczni = (TypSkoczni)(idSkoczni%DaneGlobalne.iloscSkoczniWSwiecie);
 	}
 	
 	public void ustawZaznaczeniaZUstawien(){

@@ -94,7 +94,7 @@ public static class Zawody {
 	public static void inicjalizuj()
 	{
 		utworzTabliceNazwiskCPU();
-		idGraczyLudzkich = new int[12];
+		idGraczyLudzkich = new int[DaneGlobalne.maksymalnaIloscGraczyLudzkich];
 		rankingZawodow = new int[iloscGraczyWZawodach];
 		rankingPucharowy = new int[iloscGraczyWZawodach];
 		wynikiGraczy = new float[iloscGraczyWZawodach,2];
@@ -108,7 +108,7 @@ public static class Zawody {
 			wynikiGraczy[i,0] = 0;
 			wynikiGraczy[i,1] = 0;
 		}
-		numerySkoczniPucharowych = new int[6*3];
+		numerySkoczniPucharowych = new int[DaneGlobalne.iloscSkoczni];
 		zawodySkonczone = false;
 		pucharSkonczony = false;
 	}
@@ -258,7 +258,7 @@ public static class Zawody {
 		//okonczenie serii i przetwarzanie wynikow
 		
 		//ustawienie rankngu zawodow
-		float[] kopiaWynikow = new float[30];
+		float[] kopiaWynikow = new float[iloscGraczyWZawodach];
 		for(int i=0;i < iloscGraczyWZawodach; i++)
 		{
 			kopiaWynikow[i] = wynikiGraczy[i,0] + wynikiGraczy[i,1];
@@ -293,7 +293,7 @@ public static class Zawody {
 				132,  223,  405,
 				267,  351, 725,
 				130,  228,  415};
-		int nrSkoczni = (nrSwiata -1) * 3 + (int)ts;
+		int nrSkoczni = (nrSwiata -1) * DaneGlobalne.iloscSkoczniWSwiecie + (int)ts;
 		
 		
 		return temp[nrSkoczni];
@@ -311,7 +311,7 @@ public static class Zawody {
 		30, 32, 50,
 		30,40,45
 			};
-		int nrSkoczni = (nrSwiata -1) * 3 + (int)ts;
+		int nrSkoczni = (nrSwiata -1) * DaneGlobalne.iloscSkoczniWSwiecie + (int)ts;
 		
 		return temp[nrSkoczni];
 	}
@@ -464,13 +464,13 @@ public static class Zawody {
 	
 	public static TypSkoczni dajTypObecnejSkoczni()
 	{
-		TypSkoczni ts = (TypSkoczni)((numerySkoczniPucharowych[idSkoczniWPucharze]-1)%3);	
+		TypSkoczni ts = (TypSkoczni)((numerySkoczniPucharowych[idSkoczniWPucharze]-1)%DaneGlobalne.iloscSkoczniWSwiecie);	
 		return ts;
 	}
 	
 	public static int dajObecnySwiat()
 	{
-		int swiat = (numerySkoczniPucharowych[idSkoczniWPucharze]-1)/3;	
+		int swiat = (numerySkoczniPucharowych[idSkoczniWPucharze]-1)/DaneGlobalne.iloscSkoczniWSwiecie;	
 		swiat++;
 		return swiat;
 	}
