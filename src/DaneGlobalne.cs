@@ -307,9 +307,7 @@ public static class DaneGlobalne {
 	
 	
 	public static long dajIloscKasy() {
-		long iloscKasy = Int64.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("iloscKasy"))));
-		
-		return iloscKasy;
+		return Int64.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("iloscKasy"))));
 	}
 	
 	/**
@@ -382,8 +380,7 @@ public static class DaneGlobalne {
 	}
 	
 	public static int dajIloscTransakcjiDlaTier(int tier) {
-		int iloscT = Int32.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("Tier"+tier))));
-		return iloscT;
+		return Int32.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("Tier"+tier))));
 	}
 	
 	public static void zaladujDaneObecnegoUzytkownika(string IDUzytkownika) {
@@ -415,9 +412,7 @@ public static class DaneGlobalne {
 	}
 	
 	public static bool czyUsunietoReklamy() {
-		bool usunietoReklamy = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("usunietoReklamy"))));
-		
-		return usunietoReklamy;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("usunietoReklamy"))));
 	}
 	
 	public static void ustawPolubienieFB() {
@@ -426,9 +421,7 @@ public static class DaneGlobalne {
 	}
 
 	public static bool czyPolubionoFB() {
-		bool polubilem = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("polubionoFB"))));
-		
-		return polubilem;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("polubionoFB"))));
 	}
 	
 	public static void ustawSledzenieTW() {
@@ -437,15 +430,11 @@ public static class DaneGlobalne {
 	}
 
 	public static bool czySledziTW() {
-		bool sledzilem = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("sledziTW"))));
-		
-		return sledzilem;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("sledziTW"))));
 	}
 	
 	public static bool czyWykonanoPierwszySkok() {
-		bool wykonanoPierwszySkok = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("wykonanoPierwszySkok"))));
-		
-		return wykonanoPierwszySkok;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("wykonanoPierwszySkok"))));
 	}
 	
 	public static void wykonanoPierwszySkok(){
@@ -454,9 +443,7 @@ public static class DaneGlobalne {
 	}
 	
 	public static bool czyDzwiekJestWlaczony() {
-		bool dzwiekWlaczony = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("dzwiek"))));
-		
-		return dzwiekWlaczony;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("dzwiek"))));
 	}
 	
 	public static void ustawDzwiek(bool dzwiek) {
@@ -471,9 +458,7 @@ public static class DaneGlobalne {
 	}
 	
 	public static bool czyMuzykaJestWlaczona() {
-		bool muzykaWlaczona = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("muzyka"))));
-		
-		return muzykaWlaczona;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("muzyka"))));
 	}
 	
 	public static void ustawMuzyke(bool muzyka) {
@@ -495,11 +480,7 @@ public static class DaneGlobalne {
 			return false;
 		}
 		
-		bool pojazdOdblokowany = false;
-		
-		pojazdOdblokowany = bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("pojazdOdblokowany"+nr))));
-		
-		return pojazdOdblokowany;
+		return bool.Parse(odszyfruj(PlayerPrefs.GetString(szyfrujKlucz("pojazdOdblokowany"+nr))));
 	}
 	
 	public static void zwiekszPoziomCechyPojazdu(int nrPojazdu, TypCechyPojazdu tc) {
@@ -1107,8 +1088,7 @@ public static class DaneGlobalne {
 	
 	
 	private static long obliczPosiadanyMajatek() {
-		long result = 0;
-		result = dajIloscKasy();
+		long result = dajIloscKasy();
 		for(int i = 1; i<= iloscSwiatow; i++) {
 			if(czySkoczniaJestOdblokowana(i,TypSkoczni.normalna)) {
 				result += dajCeneSkoczni(i,TypSkoczni.normalna);

@@ -114,8 +114,7 @@ public class GUIMenager : MonoBehaviour
         //ustawienie pozycji elementow sceny w pionie
         float wysokoscPrzyciskow = wysokoscSceny / 7.2f;
         float poczatekPrzyciskow = szerokoscSceny / 9.6f;
-        Vector3 pozycjePrzyciskow = new Vector3();
-        pozycjePrzyciskow = przyciskExit.transform.localPosition;
+        Vector3 pozycjePrzyciskow = przyciskExit.transform.localPosition;
         pozycjePrzyciskow.x = -szerokoscSceny / 2 + szerokoscSceny * 0.17f;
         pozycjePrzyciskow.y = -wysokoscSceny / 2 + (poczatekPrzyciskow);   //przycisk eksit wylaow sie w dolnym lewym rogu - i przesuniecie o wartosc początku przycisków
         float granicaPrzycisku = -wysokoscSceny * 0.7625f + wysokoscSceny / 2 - wysokoscPrzyciskow / 2; //ustalenie wysokości, granicznej wysokości na jakiej znajdują się przyciski (wyznacza to panel z belką CON-TEST/CUP

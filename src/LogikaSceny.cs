@@ -509,10 +509,7 @@ public class LogikaSceny : MonoBehaviour
 		float czasOdczekania = 1.0f;
 		if (pokazowka)
 			czasOdczekania = 5.0f;
-		for (int i=0; i < 1; i++)
-		{
-			yield return new WaitForSeconds(czasOdczekania);
-		}
+		yield return new WaitForSeconds(czasOdczekania);
 		if(!pokazowka)
 		{
 			zrobPodsumowanie();

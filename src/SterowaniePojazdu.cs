@@ -508,8 +508,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 	}
 
 	public float dajPredkoscPojazdu() {
-		float pred = samochod.rigidbody2D.velocity.magnitude;
-		return pred;
+		return samochod.rigidbody2D.velocity.magnitude;
 	}
 
 	public void wystapienieKolizji(GameObject sender, float predkoscKolizji) {

@@ -149,9 +149,7 @@ public class WyborPojazdow : MonoBehaviour {
 	private void uzytoUnlock(GameObject sender){
 		int cena = DaneGlobalne.dajCeneOdblokowaniaPojazdu(aktualnyPojazd);
 		string napis = nazwyPojazdow[aktualnyPojazd - 1];
-		string wiadomosc = string.Empty;
-		
-		wiadomosc = wiadomosc + "Vehicle cost: " + cena.ToString("# ### ##0") + " coins";
+		string wiadomosc = "Vehicle cost: " + cena.ToString("# ### ##0") + " coins";
 		
 		if(cena <= DaneGlobalne.dajIloscKasy()){
 			menuMenager.wyswietlPopUpZakupow(napis, wiadomosc, "Buy", zamknietoPopUP);

@@ -192,8 +192,7 @@ public class WyborSkoczni : MonoBehaviour {
 			break;
 		}
 		
-		string wiadomosc = string.Empty;
-		wiadomosc = wiadomosc + "Hill cost: " + cena.ToString("# ### ##0") + " coins";
+		string wiadomosc = "Hill cost: " + cena.ToString("# ### ##0") + " coins";
 		
 		if(cena <= DaneGlobalne.dajIloscKasy()){
 			menuMenager.wyswietlPopUpZakupow(napis, wiadomosc, "Buy", zamknietoPopUP);

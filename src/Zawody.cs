@@ -464,8 +464,7 @@ public static class Zawody {
 	
 	public static TypSkoczni dajTypObecnejSkoczni()
 	{
-		TypSkoczni ts = (TypSkoczni)((numerySkoczniPucharowych[idSkoczniWPucharze]-1)%DaneGlobalne.iloscSkoczniWSwiecie);	
-		return ts;
+		return (TypSkoczni)((numerySkoczniPucharowych[idSkoczniWPucharze]-1)%DaneGlobalne.iloscSkoczniWSwiecie);
 	}
 	
 	public static int dajObecnySwiat()
