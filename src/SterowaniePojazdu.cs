@@ -64,7 +64,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 
 		Time.timeScale = 1;
 
-		// Ustawienie iloœci dopalaczy dostepnych do wykorzystania
+		// Ustawienie ilości dopalaczy dostepnych do wykorzystania
 		iloscPozostalychDopalaczy = this.iloscDopalaczy;
 
 		// Dopalacz na poczatku nie dziala
@@ -89,7 +89,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 		kolo1.rigidbody2D.inertia = colider.radius * 4;
 		kolo2.rigidbody2D.inertia = colider.radius * 4;
 
-		// Ustawienie warstwy renderowania efektów na wyszsz¹
+		// Ustawienie warstwy renderowania efektów na wyszszą
 		efektDobregoLadowaniaKolo1.renderer.sortingLayerName = "Efekty Skoku";
 		efektDobregoLadowaniaKolo2.renderer.sortingLayerName = "Efekty Skoku";
 		efektZlegoLadowania.renderer.sortingLayerName = "Efekty Skoku";
@@ -110,17 +110,17 @@ public class SterowaniePojazdu : MonoBehaviour {
 		Vector2 wektorJazdy;
 		Vector2 sklowanyWektorPredkosci;
 
-		// Funkcje odpowiadaj¹ce za obslugiwanie pokazowki
+		// Funkcje odpowiadające za obslugiwanie pokazowki
 		if(pokazowka) {
 			if(samochod.transform.position.x > poczatekSkoczni.position.x - 15) {
 				if(!dopalaczDziala && iloscPozostalychDopalaczy > 0 ) {
 					wlaczDopalacz();
 				}
 				
-				// Obrócenie o k¹t
+				// Obrócenie o kąt
 				kat = samochod.transform.eulerAngles.z;
 				
-				// Zmiana k¹ta na wektor jednostkowy
+				// Zmiana kąta na wektor jednostkowy
 				angle = kat * Mathf.Deg2Rad;
 				wektorJazdy = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle));
 				
@@ -152,7 +152,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 				}
 				
 				
-				// Je¿eli nie obracano wczesniej w zadna strone to zerujemy obrot
+				// Jeżeli nie obracano wczesniej w zadna strone to zerujemy obrot
 				if(!obrocWPrawo && !obrocWLewo && kierunekObrotu < 0.05f && kierunekObrotu > -0.05f) {
 					kierunekObrotu = 0;
 				}
@@ -170,35 +170,35 @@ public class SterowaniePojazdu : MonoBehaviour {
 		}
 
 
-		/* Wykrywanie czy u¿ytkownik chce u¿yæ dopalacza */
+		/* Wykrywanie czy użytkownik chce użyć dopalacza */
 		if (Input.GetButtonDown("Jump") && !dopalaczDziala && iloscPozostalychDopalaczy > 0 && Time.timeScale > 0) {
 				wlaczDopalacz();
 		}
 		
 		float horizontal = Input.GetAxis("Horizontal");
 		
-		// Je¿eli wykryto klawiature to interesuje nas tylko strona w która wciœniêty jest klawisz
+		// Jeżeli wykryto klawiature to interesuje nas tylko strona w która wciśnięty jest klawisz
 		if(horizontal != 0) {
 			kierunekObrotu = -horizontal;
-		// Je¿eli nie wykryto klawiatury to interesuj¹ nas dotyki lub emulacja myszki
+		// Jeżeli nie wykryto klawiatury to interesują nas dotyki lub emulacja myszki
 		} else {
 			
-			// Boolean na potrzeby granicznych przypadków odnoœnie lewej krawêdzi okna
+			// Boolean na potrzeby granicznych przypadków odnośnie lewej krawędzi okna
 			bool jestDotyk = false;
 			
 			bool lewyDotyk = false, prawyDotyk = false;
 			
-			// Je¿eli jest pauza to ignorujemy dotyki
+			// Jeżeli jest pauza to ignorujemy dotyki
 			if (Time.timeScale == 0) {
 				return;
 			}
 			
-			// Zaczynamy odczytywaæ wszystkie dotkniêcia
+			// Zaczynamy odczytywać wszystkie dotknięcia
 			int iloscDotkniec = Input.touchCount;
 			for(int i = 0; i < iloscDotkniec; i++) {
 				Touch dotyk = Input.GetTouch(i);
 				
-				// Jeœli wykryte dotkniêcie to prawa strona
+				// Jeśli wykryte dotknięcie to prawa strona
 				if (!prawyDotyk) {
 					if(dotyk.position.x > szerokoscEkranu * 0.75f) {
 						prawyDotyk = true;
@@ -210,7 +210,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 					}
 				}
 				
-				// Jeœli wykryte dotkniêcie to lewa strona
+				// Jeśli wykryte dotknięcie to lewa strona
 				if (!lewyDotyk) {
 					if(dotyk.position.x < szerokoscEkranu/4) {
 						lewyDotyk = true;
@@ -222,7 +222,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 					}
 				}
 				
-				// Jeœli wykryte dotkniêcie to linia œrodkowa
+				// Jeśli wykryte dotknięcie to linia środkowa
 				if(dotyk.position.x > szerokoscEkranu/4) {
 					if(dotyk.position.x < szerokoscEkranu * 0.75f) {
 						if(jestDotyk == false && dotyk.phase == TouchPhase.Began) {
@@ -236,7 +236,7 @@ public class SterowaniePojazdu : MonoBehaviour {
 				
 			}
 			
-			// Je¿eli nie obracano wczesniej w zadna strone to zerujemy obrot
+			// Jeżeli nie obracano wczesniej w zadna strone to zerujemy obrot
 			if(!prawyDotyk && !lewyDotyk && kierunekObrotu < 0.05f && kierunekObrotu > -0.05f) {
 				kierunekObrotu = 0;
 			}
