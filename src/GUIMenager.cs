@@ -124,27 +124,22 @@ public class GUIMenager : MonoBehaviour
         }
         przyciskExit.transform.localPosition = pozycjePrzyciskow;
 
-        UIEventListener przyciskExitListener = UIEventListener.Get(przyciskExit);
-        przyciskExitListener.onClick += uruchomionoExit;
+        UIEventListener.Get(przyciskExit).onClick += uruchomionoExit;
 
 
         pozycjePrzyciskow.x = 0;
         przyciskVehicle.transform.localPosition = pozycjePrzyciskow;
-        UIEventListener przyciskVehicleListener = UIEventListener.Get(przyciskVehicle);
-        przyciskVehicleListener.onClick += uruchomionoVehicle;
+        UIEventListener.Get(przyciskVehicle).onClick += uruchomionoVehicle;
 
         przyciskRanks.transform.localPosition = pozycjePrzyciskow;
-        UIEventListener przyciskRanksListener = UIEventListener.Get(przyciskRanks);
-        przyciskRanksListener.onClick += uruchomionoRanks;
+        UIEventListener.Get(przyciskRanks).onClick += uruchomionoRanks;
 
         przyciskJumpScore.transform.localPosition = pozycjePrzyciskow;
-        UIEventListener przyciskJumpScoreListener = UIEventListener.Get(przyciskJumpScore);
-        przyciskJumpScoreListener.onClick += uruchomionoJumpScore;
+        UIEventListener.Get(przyciskJumpScore).onClick += uruchomionoJumpScore;
 
         pozycjePrzyciskow.x = szerokoscSceny * 0.33f;
         przyciskNext.transform.localPosition = pozycjePrzyciskow;
-        UIEventListener przyciskNextListener = UIEventListener.Get(przyciskNext);
-        przyciskNextListener.onClick += uruchomionoNext;
+        UIEventListener.Get(przyciskNext).onClick += uruchomionoNext;
 		
 		//korekta falszowania rozmiarow obiekow zestawienieLewe i zestawieniePrawe dla roznyc hproporcji bokow ekranu
         Vector3 skaloweZeztawien = zestawienieLewe.transform.localScale;
@@ -229,10 +224,8 @@ public class GUIMenager : MonoBehaviour
         logikaSceny.ustawGUI(this);
 
         //reszta ustawien jest związana z rankingami
-        UIEventListener przyciskCupRanksListener = UIEventListener.Get(przyciskCupRanks);
-        przyciskCupRanksListener.onClick += uruchomionoCupRanks;
-        UIEventListener przyciskConntestRanksListener = UIEventListener.Get(przyciskConntestRanks);
-        przyciskConntestRanksListener.onClick += uruchomionoConntestRanks;
+        UIEventListener.Get(przyciskCupRanks).onClick += uruchomionoCupRanks;
+        UIEventListener.Get(przyciskConntestRanks).onClick += uruchomionoConntestRanks;
         if (Zawody.wybranyTypRozgrywki != TypRozgrywki.puchar)
         {
             przyciskCupRanks.SetActive(false);
