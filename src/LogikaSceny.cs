@@ -245,14 +245,14 @@ public class LogikaSceny : MonoBehaviour
 	//nowy skok w obecnych zawodach
 	void przygotujNowySkok()
 	{
-		bool pierwszySkok = false;
+		bool kolejnySkok = false;
 		if (pojazd != null) {
 			sledzenieKamery.target = null;
 			Vector3 kameraPos = kamera.transform.position;
 			kameraPos.Set(punktStartowy.position.x, punktStartowy.position.y, kamera.transform.position.z);
 			kamera.transform.position = kameraPos;
 			Destroy(pojazd);
-			pierwszySkok = true;
+			kolejnySkok = true;
 		}
 
 		ladowanie[0] = CzescPojazdu.brak;
@@ -332,7 +332,7 @@ public class LogikaSceny : MonoBehaviour
 		} else {
 			sledzenieKamery.srodekSledzeniaX = 0.35f;
 			sledzenieKamery.srodekSledzeniaY = 0.65f;
-			if (pierwszySkok && DaneGlobalne.czyDzwiekJestWlaczony())
+			if (kolejnySkok && DaneGlobalne.czyDzwiekJestWlaczony())
 				sterowaniePojazdu.wlaczDzwiekSilnika();
 		}
 		

@@ -235,17 +235,17 @@ public class WspolneGUI : MonoBehaviour {
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.fontSize = rozmiarCzcionki;
 		
-		float przyciskWiKw = Screen.height / 7.2f;
-		float przyciskSzKw = przyciskWiKw * 2.91f;
-		float przyciskiOdlOdKrawedzi = Screen.width * 0.17f - przyciskSzKw / 2;
+		float przyciskWysokosc = Screen.height / 7.2f;
+		float przyciskSzerokosc = przyciskWysokosc * 2.91f;
+		float przyciskiOdlOdKrawedzi = Screen.width * 0.17f - przyciskSzerokosc / 2;
 		// The row sits half a button above the bottom bar but never higher than 76.25% down the
 		// screen. At 1280×720, 720 − 133.3 − 50 = 536.7 is lowered to 549.
-		float przyciskiNormalnyY = Screen.height - wysokoscPaska - przyciskWiKw / 2;
+		float przyciskiNormalnyY = Screen.height - wysokoscPaska - przyciskWysokosc / 2;
 		float przyciskiMinY = Screen.height * 0.7625f;
 		if (przyciskiNormalnyY < przyciskiMinY) {
 			przyciskiNormalnyY = przyciskiMinY;
 		}
-		Rect przyciskiRect = new Rect(przyciskiOdlOdKrawedzi, przyciskiNormalnyY, przyciskSzKw, przyciskWiKw);
+		Rect przyciskiRect = new Rect(przyciskiOdlOdKrawedzi, przyciskiNormalnyY, przyciskSzerokosc, przyciskWysokosc);
 		
 		string buttTooltip;
 		
@@ -274,7 +274,7 @@ public class WspolneGUI : MonoBehaviour {
 			kolorTekstu.b += 0.1F;
 		}
 		GUI.contentColor = kolorTekstu;
-		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x + (przyciskSzKw * 0.1F), przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
+		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x + (przyciskSzerokosc * 0.1F), przyciskiRect.y, przyciskSzerokosc * 0.9f, przyciskWysokosc), buttTooltip, Color.black);
 		
 		przyciskiRect.x += Screen.width * 0.33f;
 		
@@ -293,7 +293,7 @@ public class WspolneGUI : MonoBehaviour {
 			kolorTekstu.b += 0.1F;
 		}
 		GUI.contentColor = kolorTekstu;
-		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
+		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzerokosc * 0.9f, przyciskWysokosc), buttTooltip, Color.black);
 		
 		przyciskiRect.x += Screen.width * 0.33f;
 		
@@ -322,7 +322,7 @@ public class WspolneGUI : MonoBehaviour {
 			kolorTekstu.b += 0.1F;
 		}
 		GUI.contentColor = kolorTekstu;
-		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzKw * 0.9f, przyciskWiKw), buttTooltip, Color.black);
+		FunkcjeGlobalne.labelZOutline(new Rect(przyciskiRect.x, przyciskiRect.y, przyciskSzerokosc * 0.9f, przyciskWysokosc), buttTooltip, Color.black);
 		
 		GUI.skin.button.normal.background = backupNormalStyle;
 		GUI.skin.button.hover.background = backupHoverStyle;
